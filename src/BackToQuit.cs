@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BackToQuit : MonoBehaviour
+{
+    void Update()
+    {
+    }
+}

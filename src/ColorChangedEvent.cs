@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+//color picker内容
+[System.Serializable]
+public class ColorChangedEvent : UnityEvent<Color> { }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DCButtonToInitGame : DCButtonToAction
+{
+	/// <summary>
+	/// Clicks do nothing.
+	/// </summary>
+	public override void ButtonAct ()
+	{
+	}
+}

@@ -1,0 +1,13 @@
+public class DCButtonToTabSelect : DCButtonToAction
+{
+
+  public DCTab tabSelect;
+
+  public int selectNum;
+
+  public override void ButtonAct()
+  {
+    tabSelect.TabSelect(selectNum);
+  }
+
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class DCDemoEnable : MonoBehaviour
+{
+
+  public GameObject obj;
+
+  void OnEnable()
+  {
+    // The target is hidden each time this component becomes enabled.
+    obj.SetActive(false);
+  }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker attribute with no data of its own.
+/// </summary>
+public class HideInNormalInspectorAttribute : PropertyAttribute
+{
+
+    public HideInNormalInspectorAttribute()
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty MonoBehaviour with no behaviour.
+/// </summary>
+public class TestCompression : MonoBehaviour {
+
+    // Use this for initialization
+    void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
