@@ -20,6 +20,7 @@ public static class GameScenes
             new GameObject("AppData").AddComponent<AppData>();
             new GameObject("AdmobHandler").AddComponent<AdmobHandler>();
             new GameObject("UnityAdsHandler").AddComponent<UnityAdsHandler>();
+            new GameObject("NTPTime").AddComponent<NTPTime>();
         });
     }
 }
@@ -31,6 +32,8 @@ public static class Program
         Application.persistentDataPath = args.Length > 0 ? args[0]
             : Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? Path.Combine(Path.GetTempPath(), "shooting-game");
         int frames = args.Length > 1 ? int.Parse(args[1]) : 300;
+        // The web-time host that the game names is pointed at this machine; nothing listens there by default.
+        WWW.Hosts["nist.time.gov"] = Environment.GetEnvironmentVariable("GAME_TIME_HOST") ?? "127.0.0.1:9";
         Debug.Log("Data path: " + Application.persistentDataPath);
         GameScenes.Register();
         SceneManager.LoadScene(0);
