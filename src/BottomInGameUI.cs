@@ -21,7 +21,7 @@ public class BottomInGameUI : MonoBehaviour
 
 	void UpdateUI()
 	{
-		if (DataClass.Instance.gameData.gameType == DCGameType.SinglePlay) 
+		if (DataClass.Instance.gameData.gameType == GameData.GameType.singleGame) 
 		{
 			int stageType = DataClass.Instance.GetStageType ();
 

@@ -1,4 +1,3 @@
-using DCStateMachine;
 using UnityEngine;
 
 public class DCButtonToToggleObject : DCButtonToAction

@@ -119,7 +119,7 @@ public class DCCostControl : MonoBehaviour
         else
         {
           // The prefix is always concatenated here, and a null prefix simply adds nothing.
-          amountText.text = prefixString + costDouble.Amount.SizedString(3);
+          amountText.text = prefixString + DCUtility.intToSimple(costDouble.Amount, true);
         }
         if (costType != null)
         {

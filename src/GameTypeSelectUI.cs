@@ -40,7 +40,7 @@ public class GameTypeSelectUI : MonoBehaviour {
 
                 UpdateUI();
 
-                if (gameData.selectedGameMode == DCGameMode.AirRifle)
+                if (gameData.selectedGameMode == DCGameMode.AirGun)
                 {
                     GameControl.Instance.fsm.SendEvent("AIRGUN");
 

@@ -54,22 +54,22 @@ public class ResultUI : MonoBehaviour
 		float currentScore = gameData.GetTotalScore ();
 		// Reaching the target exactly counts as a clear.
 		if (currentScore >= tempSeasonStatic.GetTargetScore (userData.GetRecentStageNum ())) {
-			DCUtility.SoundPopAtOrigin ("win2", false);
+			DCUtility.soundPopAtOrigin ("win2", false);
 			this.ptcFireWork.SetActive (true);
 			this.rewardText.text = tempSeasonStatic.clearReward.amount.ToString ();
 			Debug.Log ("rewardText.text>>>>>>>>>"+rewardText.text);
             this.resultText.text = Localization.Get ("qualifyClear");
 
-			if ((bool)DCUtility.SoundPopAtOrigin ("win2", false)) {
+			if ((bool)DCUtility.soundPopAtOrigin ("win2", false)) {
 				Lose.gameObject.SetActive (true);
 			}
 		} else {
-			DCUtility.SoundPopAtOrigin ("failed", false);
+			DCUtility.soundPopAtOrigin ("failed", false);
 			ptcFireWork.SetActive (false);
 			this.rewardText.text = "0";
 			this.resultText.text = Localization.Get ("qualifyFailed");
 
-			if ((bool)DCUtility.SoundPopAtOrigin ("failed", false)) {
+			if ((bool)DCUtility.soundPopAtOrigin ("failed", false)) {
 				Lose.gameObject.SetActive (false);
 			}
 		}
@@ -110,14 +110,14 @@ public class ResultUI : MonoBehaviour
 
 		float currentScore = gameData.GetTotalScore ();
 		if (currentScore >= tempSeasonStatic.GetTargetScore (userData.GetRecentStageNum ())) {
-			DCUtility.SoundPopAtOrigin ("win2", false);
+			DCUtility.soundPopAtOrigin ("win2", false);
 			this.ptcFireWork.SetActive (true);
 			this.rewardText.text = tempSeasonStatic.clearReward.amount.ToString ();
 			Debug.Log ("rewardText.text111111111111>>>>>>>>>"+rewardText.text);
 			this.resultText.text = Localization.Get ("qualifyClear");
 
 		} else {
-			DCUtility.SoundPopAtOrigin ("failed", false);
+			DCUtility.soundPopAtOrigin ("failed", false);
 			ptcFireWork.SetActive (false);
 			this.rewardText.text = "0";
 			this.resultText.text = Localization.Get ("qualifyFailed");

@@ -47,7 +47,7 @@ public class ScoreboardShotgun : MonoBehaviour
 				scoreMark[i].gameObject.SetActive(value: false);
 			}
 		}
-		currentShotSelect.Select(gameData.currentShotCount, isForce: false);
+		currentShotSelect.Select(gameData.currentShotCount, isAnimation: false);
 		// The target score follows a slash, in smaller yellow rich text.
 		totalScoreText.text = $"{num}<color=yellow><size=30>/{gameData.currentSeasonStatic.GetTargetScore(DataClass.Instance.userData.GetRecentStageNum())}</size></color>";
 	}

@@ -84,8 +84,8 @@ public class StartVSInfoUI : MonoBehaviour {
 		DCCost matchRewardCost = DataClass.Instance.GetCurrentMatchReward();
 
 		for(int i = 0; i < matchRewardCostImage.Length; i++) {
-			// Hong rewards show the coin sprite. Every other cost type shows bucks.
-			matchRewardCostImage[i].sprite = (matchRewardCost.type == DCCost.Type.Hong) ? coinSprite : bucksSprite;
+			// Coin rewards show the coin sprite. Every other cost type shows bucks.
+			matchRewardCostImage[i].sprite = (matchRewardCost.type == DCCostType.coin) ? coinSprite : bucksSprite;
 		}
 		matchRewardCostText.text = matchRewardCost.amount.ToString("N0");
 

@@ -476,12 +476,12 @@ public class SubGameControl : MonoBehaviour {
 	
 	void PointPop()
 	{
-		if(DataClass.Instance.gameData.gameType == GameData.GameType.bonusGame) {
+		if(DataClass.Instance.gameData.gameType == GameData.GameType.singleGame) {
 				switch(DataClass.Instance.gameData.selectedGameMode) {
 				case DCGameMode.AirGun:
 					switch(DataClass.Instance.GetStageType()) {
 					case 0:
-						// Bonus stage type 0 shows the score truncated to int. Type 2 passes the
+						// Single-game stage type 0 shows the score truncated to int. Type 2 passes the
 						// raw score with 150. Other stage types show nothing.
 						PoolManagerUtility.Spawn(string.Empty, PrefabProvider.Instance.GetPrefabObject("pointPop"), "UIAnchor").GetComponent<PointPopUI>().Init((int)DataClass.Instance.gameData.lastPlayerScore);
 						break;
@@ -502,7 +502,7 @@ public class SubGameControl : MonoBehaviour {
 					break;
 				}
 		} else {
-			// Outside bonus games only air gun and air pistol pop points. Shotgun shows none.
+			// Outside single games (VS) only air gun and air pistol pop points. Shotgun shows none.
 			switch(DataClass.Instance.gameData.selectedGameMode) {
 			case DCGameMode.AirGun:
 				PoolManagerUtility.Spawn(string.Empty, PrefabProvider.Instance.GetPrefabObject("pointPop"), "UIAnchor").GetComponent<PointPopUI>().Init(DataClass.Instance.gameData.lastPlayerScore, 150);
@@ -551,7 +551,7 @@ public class SubGameControl : MonoBehaviour {
 	{
 		FieldSpec.Instance.ActiveFieldCam(1);
 		SetCharMode(0);	
-		DCUtility.SoundPopAtOrigin("win");
+		DCUtility.soundPopAtOrigin("win");
 		AnimationChar("win");	
 	}
 	
@@ -559,7 +559,7 @@ public class SubGameControl : MonoBehaviour {
 	{
 		FieldSpec.Instance.ActiveFieldCam(1);
 		SetCharMode(0);	
-		DCUtility.SoundPopAtOrigin("lose");
+		DCUtility.soundPopAtOrigin("lose");
 		AnimationChar("lose");	
 	}
 

@@ -42,7 +42,7 @@ public class TargetAirControl : MonoBehaviour {
 		// 확대 경 부스트 체크
 		UpdateTargetScale("zoom", DataClass.Instance.gameData.GetBoostLevel("zoom"));
 
-		if ((DataClass.Instance.gameData.gameType == GameData.GameType.normal) && DataClass.Instance.GetStageType () == 0) {
+		if ((DataClass.Instance.gameData.gameType == GameData.GameType.singleGame) && DataClass.Instance.GetStageType () == 0) {
 			stageData = DataClass.Instance.gameData.currentStageData;
 
 			for (int i = 0; i < stageData.missionList.Count; i++) {

@@ -56,6 +56,18 @@ namespace UnityEngine
 			return null;
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			var found = new List<T>();
+			foreach (GameObject go in UnityHost.LiveObjects())
+			{
+				if (!go.activeInHierarchy) continue;
+				if (go is T g) found.Add(g);
+				found.AddRange(go.Alive().OfType<T>());
+			}
+			return found.ToArray();
+		}
+
 		public static T Instantiate<T>(T original) where T : Object { return (T)UnityHost.Clone(original, null, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)UnityHost.Clone(original, position, rotation, null); }
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)UnityHost.Clone(original, null, null, parent); }
