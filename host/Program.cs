@@ -17,11 +17,31 @@ public static class GameScenes
         UnityHost.RegisterScene(1, "Main", () =>
         {
             new GameObject("StartFlag").AddComponent<StartFlag>();
+            new GameObject("DataClass").AddComponent<DataClass>();
+            new GameObject("SettingData").AddComponent<SettingData>();
+            GameObject gameControl = new GameObject("GameControl");
+            gameControl.AddComponent<GameControl>().fsm = gameControl.AddComponent<PlayMakerFSM>();
+            new GameObject("GameObjectProvider").AddComponent<GameObjectProvider>();
+            new GameObject("PrefabProvider").AddComponent<PrefabProvider>();
             new GameObject("AppData").AddComponent<AppData>();
+            new GameObject("NTPTime").AddComponent<NTPTime>();
+            new GameObject("FirebaseDBManager").AddComponent<FirebaseDBManager>();
+            new GameObject("GameServiceManager").AddComponent<GameServiceManager>();
             new GameObject("AdmobHandler").AddComponent<AdmobHandler>();
             new GameObject("UnityAdsHandler").AddComponent<UnityAdsHandler>();
-            new GameObject("NTPTime").AddComponent<NTPTime>();
+            DesignData.Create();
         });
+        // Scene 1's PlayMaker graph starts by initialising the loaded user data; graphs are scene
+        // content, so the host makes that call once the scene is up.
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.buildIndex == 1)
+            {
+                DataClass.Instance.DataInit();
+                UserData user = DataClass.Instance.userData;
+                Debug.Log("User data ready: bucks " + user.Bucks + ", coin " + user.Coin + ", air rifle seasons " + user.airgunSeason.Count);
+            }
+        };
     }
 }
 
@@ -38,6 +58,11 @@ public static class Program
         GameScenes.Register();
         SceneManager.LoadScene(0);
         UnityHost.Run(frames);
+        // As the exit dialog does before quitting.
+        if (DataClass.Instance != null)
+        {
+            DataClass.Instance.SaveUserData();
+        }
         UnityHost.Quit();
         Debug.Log("Ran " + Time.frameCount + " frames; active scene: " + SceneManager.GetActiveScene().name);
         return 0;

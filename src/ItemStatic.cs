@@ -16,9 +16,8 @@ public class ItemStatic : MonoBehaviour
     /// Localization key of the name shown in the shop.
     /// </summary>
     public string itemName;
-    // Created here as Unity's serializer creates them, so an item set up in code is never null.
-    public ItemOption itemOption = new ItemOption();
-    public DCCost cost = new DCCost();
+    public ItemOption itemOption;
+    public DCCost cost;
     public bool isAdFreeAvailable;
     /// <summary>
     /// Licence the user must hold to buy the item; 0 needs none.

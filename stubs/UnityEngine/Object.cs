@@ -133,6 +133,7 @@ namespace UnityEngine
 				return rt;
 			}
 			var c = (Component)Activator.CreateInstance(type, true);
+			UnityHost.InitSerialized(c, 0);
 			c.m_GameObject = this;
 			m_Components.Add(c);
 			foreach (RequireComponent req in type.GetCustomAttributes<RequireComponent>(true))

@@ -246,6 +246,7 @@ namespace UnityEngine
 				else
 				{
 					n = (Component)Activator.CreateInstance(c.GetType(), true);
+					InitSerialized(n, 0);
 					n.m_GameObject = go;
 					go.m_Components.Add(n);
 					if (c is Behaviour b) ((Behaviour)n).SetEnabledSilently(b.enabled);
@@ -304,6 +305,34 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(AllInstance))
 					if (!f.IsLiteral) f.SetValue(copy, CopyValue(f.GetValue(v), map, depth + 1));
 			return copy;
+		}
+
+		/// <summary>
+		/// Gives a new component what Unity's serializer would: empty arrays, lists and strings, and new
+		/// instances of [Serializable] classes, in the fields it serializes (public or [SerializeField]).
+		/// </summary>
+		internal static void InitSerialized(object target, int depth)
+		{
+			for (Type t = target.GetType(); t != null && t != typeof(object) && t.Assembly != typeof(UnityHost).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(AllInstance))
+				{
+					if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+					if (f.GetValue(target) != null) continue;
+					object v = NewSerialized(f.FieldType, depth);
+					if (v != null) f.SetValue(target, v);
+				}
+		}
+
+		static object NewSerialized(Type type, int depth)
+		{
+			if (type == typeof(string)) return string.Empty;
+			if (type.IsArray && type.GetArrayRank() == 1) return Array.CreateInstance(type.GetElementType(), 0);
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+			if (depth >= 7 || type.IsValueType || type.IsAbstract || type.IsGenericType || typeof(Object).IsAssignableFrom(type) || typeof(Delegate).IsAssignableFrom(type)) return null;
+			if (type.GetCustomAttribute<SerializableAttribute>() == null || type.GetConstructor(Type.EmptyTypes) == null) return null;
+			object o = Activator.CreateInstance(type);
+			InitSerialized(o, depth + 1);
+			return o;
 		}
 
 		// ---- prefabs (assets that never run until instantiated) ----
