@@ -1,11 +1,17 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts a fresh run: no objects, scenes or prefs, and its own data folder.</summary>
+/// <summary>
+/// Each test starts as a fresh run of the program: no objects, scenes or prefs, its own data folder, and the
+/// game's static registries and caches emptied (a new process would start with them empty).
+/// </summary>
 public abstract class GameTest : IDisposable
 {
     protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
@@ -14,10 +20,38 @@ public abstract class GameTest : IDisposable
     {
         UnityHost.Reset();
         Application.persistentDataPath = dataPath;
-        com.obritra.sdk.U3dPlugin.Calls.Clear();
-        com.obritra.sdk.U3dPlugin.InitReply = "801";
+        foreach (Type type in typeof(DataClass).Assembly.GetTypes())
+        {
+            if (type == typeof(Localization) || type.ContainsGenericParameters)
+            {
+                continue;
+            }
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (!field.IsLiteral && field.GetValue(null) is IList list)
+                {
+                    if (!list.IsFixedSize) list.Clear();
+                }
+                else if (!field.IsLiteral && field.GetValue(null) is IDictionary dict)
+                {
+                    dict.Clear();
+                }
+            }
+        }
+        PathologicalGames.PoolManager.Pools.DestroyAll();
+        DCFileManager.userID = string.Empty;
         StartFlag.isStart = false;
+        GameControl.pauseDepth = 0;
+        com.obritra.sdk.U3dPlugin.InitReply = "801";
+        com.obritra.sdk.U3dPlugin.AdState = "1";
         GameScenes.Register();
+    }
+
+    /// <summary>Loads scene 1 as the boot does and runs a frame, so its objects have started.</summary>
+    protected void LoadMainScene()
+    {
+        SceneManager.LoadScene(1);
+        UnityHost.Run(2);
     }
 
     public void Dispose()
