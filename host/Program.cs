@@ -14,23 +14,9 @@ public static class GameScenes
         {
             new GameObject("UnityCallSDK").AddComponent<UnityCallSDK>();
         });
-        UnityHost.RegisterScene(1, "Main", () =>
-        {
-            new GameObject("StartFlag").AddComponent<StartFlag>();
-            new GameObject("DataClass").AddComponent<DataClass>();
-            new GameObject("SettingData").AddComponent<SettingData>();
-            GameObject gameControl = new GameObject("GameControl");
-            gameControl.AddComponent<GameControl>().fsm = gameControl.AddComponent<PlayMakerFSM>();
-            new GameObject("GameObjectProvider").AddComponent<GameObjectProvider>();
-            new GameObject("PrefabProvider").AddComponent<PrefabProvider>();
-            new GameObject("AppData").AddComponent<AppData>();
-            new GameObject("NTPTime").AddComponent<NTPTime>();
-            new GameObject("FirebaseDBManager").AddComponent<FirebaseDBManager>();
-            new GameObject("GameServiceManager").AddComponent<GameServiceManager>();
-            new GameObject("AdmobHandler").AddComponent<AdmobHandler>();
-            new GameObject("UnityAdsHandler").AddComponent<UnityAdsHandler>();
-            DesignData.Create();
-        });
+        UnityHost.RegisterScene(1, "Main", BuildMain);
+        // The web-time host that the game names is pointed at this machine; nothing listens there by default.
+        WWW.Hosts["nist.time.gov"] = Environment.GetEnvironmentVariable("GAME_TIME_HOST") ?? "127.0.0.1:9";
         // Scene 1's PlayMaker graph starts by initialising the loaded user data; graphs are scene
         // content, so the host makes that call once the scene is up.
         SceneManager.sceneLoaded += (scene, mode) =>
@@ -43,6 +29,25 @@ public static class GameScenes
             }
         };
     }
+
+    /// <summary>Scene 1: the game's singletons and its design data.</summary>
+    public static void BuildMain()
+    {
+        new GameObject("StartFlag").AddComponent<StartFlag>();
+        new GameObject("DataClass").AddComponent<DataClass>();
+        new GameObject("SettingData").AddComponent<SettingData>();
+        GameObject gameControl = new GameObject("GameControl");
+        gameControl.AddComponent<GameControl>().fsm = gameControl.AddComponent<PlayMakerFSM>();
+        new GameObject("GameObjectProvider").AddComponent<GameObjectProvider>();
+        new GameObject("PrefabProvider").AddComponent<PrefabProvider>();
+        new GameObject("AppData").AddComponent<AppData>();
+        new GameObject("NTPTime").AddComponent<NTPTime>();
+        new GameObject("FirebaseDBManager").AddComponent<FirebaseDBManager>();
+        new GameObject("GameServiceManager").AddComponent<GameServiceManager>();
+        new GameObject("AdmobHandler").AddComponent<AdmobHandler>();
+        new GameObject("UnityAdsHandler").AddComponent<UnityAdsHandler>();
+        DesignData.Create();
+    }
 }
 
 public static class Program
@@ -52,8 +57,6 @@ public static class Program
         Application.persistentDataPath = args.Length > 0 ? args[0]
             : Environment.GetEnvironmentVariable("GAME_DATA_PATH") ?? Path.Combine(Path.GetTempPath(), "shooting-game");
         int frames = args.Length > 1 ? int.Parse(args[1]) : 300;
-        // The web-time host that the game names is pointed at this machine; nothing listens there by default.
-        WWW.Hosts["nist.time.gov"] = Environment.GetEnvironmentVariable("GAME_TIME_HOST") ?? "127.0.0.1:9";
         Debug.Log("Data path: " + Application.persistentDataPath);
         GameScenes.Register();
         SceneManager.LoadScene(0);

@@ -93,7 +93,8 @@ public class AboutUI : MonoBehaviour
 		Debug.Log("info==" + uri);
 		WWW w = new WWW(uri);
 		yield return w;
-		if (w.isDone)
+		// A failed download (no answer or an error status) leaves the texts as they were.
+		if (w.isDone && string.IsNullOrEmpty(w.error))
 		{
 			uri = w.text;
 			string text = fileName;

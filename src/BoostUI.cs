@@ -44,7 +44,7 @@ public class BoostUI : MonoBehaviour
         }
 
         nextLevelEffectText.text =
-            string.Format(boostStatic.isPercentage ? "{0:+0;-#}%" : "+{0:+0;-#}", boostStatic.boostValue[Mathf.Max(0, level - 1)].ToString());
+            string.Format(boostStatic.isPercentage ? "{0:+0;-#}%" : "{0:+0;-#}", boostStatic.boostValue[Mathf.Max(0, level - 1)]);
         nextLevelEffectText.color = level == 0 ? new Color(0f, 0f, 0f, 0.5f) : Color.black;
     }
 

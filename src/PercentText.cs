@@ -46,6 +46,12 @@ public class PercentText : MonoBehaviour
 			// The tenths digit is rounded and sized separately. For 0.1234 the label is
 			// "12.<size>3%</size>".
 			int lowVal = Mathf.RoundToInt(Mathf.Abs(preVal-intVal)*10f);
+			// A tenths digit that rounds up to 10 carries into the whole part, so 0.4996 shows as "50%".
+			if(lowVal == 10)
+			{
+				intVal += (val >= 0) ? 1 : -1;
+				lowVal = 0;
+			}
 				
 			// The decimal part is dropped when the tenths digit is 0, so 0.12 shows as "12%".
 			if(lowVal > 0)

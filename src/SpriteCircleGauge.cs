@@ -24,10 +24,10 @@ public class SpriteCircleGauge : CircleGauge
             oldfill = fillAmt;
         }
 
-        if (oldfill != colorAmt)
+        if (oldcolor != colorAmt)
         {
             circleGaugeRanderer.color = Color.Lerp(colorStart, colorEnd, colorAmt);
-            oldfill = colorAmt;
+            oldcolor = colorAmt;
         }
     }
 }

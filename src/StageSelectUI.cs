@@ -62,7 +62,7 @@ public class StageSelectUI : MonoBehaviour
 
     public void ButtonAct_Prev()
     {
-        if (this.currentMatchNum >= 0)
+        if (this.currentMatchNum > 0)
         {
             this.currentMatchNum--;
             UpdateUI();

@@ -419,9 +419,9 @@ public class SubGameControl : MonoBehaviour {
 				gunRange *= aimMultiplier;
 				
 				// Slots are checked in order and the first in range is hit, so one shot breaks at
-				// most one clay.
+				// most one clay. Until a clay is up, slot 0 holds its launch pad, which never breaks.
 				for(int i = 0; i < 2; i++){
-					if(DataClass.Instance.gameData.currentTargetObj[i] != null) {
+					if(DataClass.Instance.gameData.currentTargetObj[i] != null && DataClass.Instance.gameData.currentTargetObj[i].GetComponent<TargetClayMove>() != null) {
 						float angle = Vector3.Angle(DataClass.Instance.gameData.currentAimpoint1.position - DataClass.Instance.gameData.mainCam.transform.position, DataClass.Instance.gameData.currentTargetObj[i].transform.position - DataClass.Instance.gameData.mainCam.transform.position);
 
 						if(angle < gunRange) {

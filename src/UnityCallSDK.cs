@@ -792,7 +792,6 @@ public class UnityCallSDK : MonoBehaviour
     public void PlayGame_MusketsMax_1()
     {
 
-        // The counter key and reported event are the same in all three PlayGame methods.
         int number = PlayerPrefs.GetInt("PlayGame_MusketsMax_1");
         number += 1;
         UnityCallSDK.U3dCallSDKGameProgress("PlayGame_MusketsMax_1", null, null, null, null);
@@ -805,10 +804,10 @@ public class UnityCallSDK : MonoBehaviour
     public void PlayGame_HandgunsMax_1()
     {
 
-        int number = PlayerPrefs.GetInt("PlayGame_MusketsMax_1");
+        int number = PlayerPrefs.GetInt("PlayGame_HandgunsMax_1");
         number += 1;
-        UnityCallSDK.U3dCallSDKGameProgress("PlayGame_MusketsMax_1", null, null, null, null);
-        PlayerPrefs.SetInt("PlayGame_MusketsMax_1", number);
+        UnityCallSDK.U3dCallSDKGameProgress("PlayGame_HandgunsMax_1", null, null, null, null);
+        PlayerPrefs.SetInt("PlayGame_HandgunsMax_1", number);
 
     }
     /// <summary>
@@ -817,10 +816,10 @@ public class UnityCallSDK : MonoBehaviour
     public void PlayGame_FrisbeeMax_1()
     {
 
-        int number = PlayerPrefs.GetInt("PlayGame_MusketsMax_1");
+        int number = PlayerPrefs.GetInt("PlayGame_FrisbeeMax_1");
         number += 1;
-        UnityCallSDK.U3dCallSDKGameProgress("PlayGame_MusketsMax_1", null, null, null, null);
-        PlayerPrefs.SetInt("PlayGame_MusketsMax_1", number);
+        UnityCallSDK.U3dCallSDKGameProgress("PlayGame_FrisbeeMax_1", null, null, null, null);
+        PlayerPrefs.SetInt("PlayGame_FrisbeeMax_1", number);
 
     }
     public void GetCompanyName(string _companyName)

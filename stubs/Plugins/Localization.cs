@@ -57,6 +57,17 @@ public static class Localization
 		return key;
 	}
 
+	/// <summary>
+	/// Forgets the table and the language, so the next use reads the file again (for a host or test
+	/// that points Resources at another folder).
+	/// </summary>
+	public static void Reload()
+	{
+		mDictionary = null;
+		mLanguage = null;
+		mColumn = 0;
+	}
+
 	static void Load()
 	{
 		if (mDictionary != null)

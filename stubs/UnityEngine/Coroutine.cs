@@ -72,6 +72,8 @@ namespace UnityEngine
 				bool more;
 				try { more = top.MoveNext(); }
 				catch (System.Exception e) { Debug.LogError(e.ToString()); Stop(); return; }
+				// The step may have stopped this coroutine (StopAllCoroutines from inside it).
+				if (m_Done) return;
 				if (!more)
 				{
 					m_Stack.Pop();

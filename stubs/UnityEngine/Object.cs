@@ -128,7 +128,13 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(transform)) return transform;
 				// A RectTransform takes the place of the plain Transform.
 				var rt = new RectTransform();
+				rt.m_GameObject = this;
 				rt.CopyFrom(transform);
+				// It keeps the Transform's place in the hierarchy: its parent and its children.
+				Transform old = transform;
+				rt.m_Parent = old.m_Parent;
+				if (old.m_Parent != null) old.m_Parent.m_Children[old.m_Parent.m_Children.IndexOf(old)] = rt;
+				foreach (Transform child in old.m_Children) { child.m_Parent = rt; rt.m_Children.Add(child); }
 				m_Components[0] = rt;
 				return rt;
 			}

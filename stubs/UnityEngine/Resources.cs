@@ -73,6 +73,8 @@ namespace UnityEngine
 			if (Hosts.TryGetValue(uri.Host, out string to))
 			{
 				string[] hp = to.Split(':');
+				// The loopback server that stands in for the host speaks plain HTTP.
+				uri.Scheme = "http";
 				uri.Host = hp[0];
 				if (hp.Length > 1) uri.Port = int.Parse(hp[1]);
 			}
