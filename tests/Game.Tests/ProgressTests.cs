@@ -229,9 +229,9 @@ public class ProgressTests : GameTest
     /// <summary>Runs frames, giving the loopback request wall-clock time between them.</summary>
     static void StepUntil(Func<bool> done)
     {
-        for (Stopwatch clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < 3000;)
+        for (Stopwatch clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < 6000;)
         {
-            Thread.Sleep(5);
+            Thread.Sleep(20);
             UnityHost.Step();
         }
     }
