@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -52,6 +54,16 @@ public abstract class GameTest : IDisposable
     {
         SceneManager.LoadScene(1);
         UnityHost.Run(2);
+    }
+
+    /// <summary>A loopback port that nothing listens on yet, for a test's own HTTP server.</summary>
+    protected static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
     }
 
     public void Dispose()

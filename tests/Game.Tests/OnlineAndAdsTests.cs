@@ -419,13 +419,4 @@ public class OnlineAndAdsTests : GameTest
             listener.Stop();
         }
     }
-
-    static int FreePort()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
-    }
 }

@@ -217,15 +217,6 @@ public class ProgressTests : GameTest
         }
     }
 
-    static int FreePort()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
-    }
-
     /// <summary>Runs frames, giving the loopback request wall-clock time between them.</summary>
     static void StepUntil(Func<bool> done)
     {
