@@ -94,8 +94,6 @@ namespace UnityEngine
 			return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
 		}
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void Save()
 		{
 			if (s_Values == null) return;
@@ -129,7 +127,6 @@ namespace UnityEngine.SceneManagement
 		internal Scene(int index, string name) { buildIndex = index; this.name = name; }
 		public string name { get; }
 		public int buildIndex { get; }
-		public bool IsValid() { return name != null; }
 	}
 
 	public static class SceneManager

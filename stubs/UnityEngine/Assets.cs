@@ -10,12 +10,6 @@ namespace UnityEngine
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 		public Vector2 size { get { return new Vector2(width, height); } }
-		public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
-		public float xMin { get { return x; } }
-		public float yMin { get { return y; } }
-		public float xMax { get { return x + width; } }
-		public float yMax { get { return y + height; } }
-		public bool Contains(Vector2 p) { return p.x >= x && p.x < x + width && p.y >= y && p.y < y + height; }
 	}
 
 	[Serializable]
@@ -42,7 +36,6 @@ namespace UnityEngine
 	{
 		public Rect rect { get; set; } = new Rect(0f, 0f, 100f, 100f);
 		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / 100f, rect.height / 100f, 0f)); } }
-		public Texture2D texture { get; set; }
 	}
 
 	public sealed class Shader : Object
@@ -57,13 +50,11 @@ namespace UnityEngine
 		public Material(Material source) { shader = source.shader; name = source.name; m_Values = new System.Collections.Generic.Dictionary<string, object>(source.m_Values); }
 		public Shader shader { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get; set; }
 		public void SetColor(string name, Color value) { m_Values[name] = value; }
 		public Color GetColor(string name) { return m_Values.TryGetValue(name, out object v) ? (Color)v : Color.white; }
 		public void SetFloat(string name, float value) { m_Values[name] = value; }
 		public float GetFloat(string name) { return m_Values.TryGetValue(name, out object v) ? (float)v : 0f; }
 		public void SetTextureOffset(string name, Vector2 value) { m_Values[name + "_ST"] = value; }
-		public Vector2 GetTextureOffset(string name) { return m_Values.TryGetValue(name + "_ST", out object v) ? (Vector2)v : Vector2.zero; }
 	}
 
 	public sealed class Font : Object

@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 		public float nearClipPlane = 0.3f;
-		public float farClipPlane = 1000f;
 		public bool orthographic;
 		public float orthographicSize = 5f;
 		public RenderTexture targetTexture;
@@ -56,18 +55,12 @@ namespace UnityEngine
 		{
 			return ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
 		}
-		public Vector3 WorldToScreenPoint(Vector3 position)
-		{
-			Vector3 v = WorldToViewportPoint(position);
-			return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
-		}
 		public void Render() { }
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 		internal virtual bool Raycast(Ray ray, float maxDistance, out RaycastHit hit) { hit = default(RaycastHit); return false; }
 	}
 
@@ -173,7 +166,6 @@ namespace UnityEngine
 			set { m_Material = value; sharedMaterial = value; }
 		}
 		public string sortingLayerName { get; set; } = "Default";
-		public int sortingOrder { get; set; }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SpriteRenderer : Renderer
@@ -203,7 +195,6 @@ namespace UnityEngine
 		public int materialCount { get { return m_Materials.Count; } set { while (m_Materials.Count < value) m_Materials.Add(null); if (m_Materials.Count > value) m_Materials.RemoveRange(value, m_Materials.Count - value); } }
 		public void SetMaterial(Material material, int index) { if (index >= m_Materials.Count) materialCount = index + 1; m_Materials[index] = material; }
 		public void SetMaterial(Material material, Texture texture) { SetMaterial(material, 0); }
-		public Material GetMaterial(int index) { return m_Materials[index]; }
 		public void SetMesh(Mesh mesh) { this.mesh = mesh; }
 		public void Clear() { mesh = null; m_Materials.Clear(); }
 	}
@@ -238,18 +229,14 @@ namespace UnityEngine
 		public bool loop;
 		public float pitch = 1f;
 		public float volume = 1f;
-		public bool mute;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public struct AnimatorStateInfo
 	{
 		public int shortNameHash { get; internal set; }
-		public float normalizedTime { get; internal set; }
-		public bool IsName(string name) { return Animator.StringToHash(name) == shortNameHash; }
 	}
 
 	/// <summary>Remembers the last state played and the triggers set.</summary>

@@ -172,17 +172,6 @@ namespace UnityEngine
 			list.AddRange(go.Alive().OfType<T>());
 			foreach (Transform child in go.transform.m_Children.ToArray()) Collect(child.gameObject, includeInactive, list);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -220,7 +209,6 @@ namespace UnityEngine
 			return UnityHost.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return UnityHost.LiveObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
@@ -244,8 +232,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-		public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-		public bool CompareTag(string tag) { return m_GameObject.tag == tag; }
 
 		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
@@ -303,11 +289,7 @@ namespace UnityEngine
 		}
 		public void StopAllCoroutines() { foreach (Coroutine co in m_Coroutines.ToArray()) co.Stop(); }
 
-		public void Invoke(string methodName, float time) { UnityHost.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { UnityHost.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { UnityHost.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { UnityHost.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return UnityHost.IsInvoking(this, methodName); }
+		public void Invoke(string methodName, float time) { UnityHost.AddInvoke(this, methodName, time); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

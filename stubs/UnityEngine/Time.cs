@@ -14,9 +14,7 @@ namespace UnityEngine
 		public static float deltaTime { get { return s_Delta; } }
 		public static float smoothDeltaTime { get { return s_Delta; } }
 		public static float unscaledDeltaTime { get { return s_Unscaled; } }
-		public static float fixedDeltaTime { get { return s_Unscaled; } }
 		public static float realtimeSinceStartup { get { return (float)s_Real; } }
-		public static float unscaledTime { get { return (float)s_Real; } }
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get { return s_Frame; } }
 
@@ -37,14 +35,12 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void Log(object message, Object context) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception exception) { LogError(exception); }
 	}
 
 	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, X = 120 }
@@ -53,9 +49,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -73,7 +67,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return s_Mouse[button]; }
 		public static bool GetMouseButtonDown(int button) { return s_MouseDown[button]; }
 		public static bool GetMouseButtonUp(int button) { return s_MouseUp[button]; }
-		public static Touch GetTouch(int index) { return s_Touches[index]; }
 
 		// Host side.
 		public static void PressKey(KeyCode key) { s_KeysDown.Add(key); }

@@ -14,7 +14,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		internal readonly List<Delegate> m_Listeners = new List<Delegate>();
-		public void RemoveAllListeners() { m_Listeners.Clear(); }
 	}
 
 	[Serializable]
@@ -46,7 +45,6 @@ namespace UnityEngine.EventSystems
 {
 	public interface IEventSystemHandler { }
 	public interface ISubmitHandler : IEventSystemHandler { void OnSubmit(BaseEventData eventData); }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 
 	public class UIBehaviour : MonoBehaviour { }
 
@@ -108,7 +106,7 @@ namespace UnityEngine.UI
 		public virtual void OnPointerExit(PointerEventData eventData) { }
 	}
 
-	public class Button : Selectable, IPointerClickHandler
+	public class Button : Selectable
 	{
 		[Serializable] public class ButtonClickedEvent : UnityEvent { }
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();

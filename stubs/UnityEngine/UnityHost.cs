@@ -141,15 +141,13 @@ namespace UnityEngine
 		// ---- coroutines and invokes ----
 		internal static void AddCoroutine(Coroutine co) { s_Coroutines.Add(co); }
 
-		sealed class Invocation { public MonoBehaviour Target; public string Name; public double Due; public float Repeat; }
+		sealed class Invocation { public MonoBehaviour Target; public string Name; public double Due; }
 		static readonly List<Invocation> s_Invokes = new List<Invocation>();
 
-		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string name, float time)
 		{
-			s_Invokes.Add(new Invocation { Target = mb, Name = name, Due = Time.s_Time + time, Repeat = repeat });
+			s_Invokes.Add(new Invocation { Target = mb, Name = name, Due = Time.s_Time + time });
 		}
-		internal static void CancelInvoke(MonoBehaviour mb, string name) { s_Invokes.RemoveAll(i => i.Target == mb && (name == null || i.Name == name)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string name) { return s_Invokes.Any(i => i.Target == mb && i.Name == name); }
 
 		// ---- destroy ----
 		internal static void DeferDestroy(Object obj, double at) { s_Destroy.Add(new KeyValuePair<Object, double>(obj, at)); }
@@ -448,7 +446,7 @@ namespace UnityEngine
 			{
 				if (!inv.Target) { s_Invokes.Remove(inv); continue; }
 				if (inv.Due > Time.s_Time + 1e-7) continue;
-				if (inv.Repeat > 0) inv.Due += inv.Repeat; else s_Invokes.Remove(inv);
+				s_Invokes.Remove(inv);
 				MethodInfo m = FindMethod(inv.Target.GetType(), inv.Name, 0);
 				if (m != null) Invoke(inv.Target, m, null);
 			}
