@@ -66,7 +66,7 @@ public class DCAnimation : MonoBehaviour
 	public static void AddCountAnim(GameObject obj, long startNum, long endNum, int step, float duration,Action<long> intervalHandler,Action finishHandle,bool disableDestroy=true)
 	{
 		// This overload never runs in real time.
-		AddCountAnim(obj,startNum,endNum,step,duration,false,intervalHandler,finishHandle,disableDestroy);
+		AddCountAnim(obj,startNum,endNum,step,duration,false,intervalHandler,finishHandle,false,disableDestroy);
 	}
 	public static void AddCountFloatAnim(GameObject obj, float startNum, float endNum, int step, float duration,bool overwrite,Action<float> intervalHandler,Action finishHandler,bool disableDestroy=true)
 	{

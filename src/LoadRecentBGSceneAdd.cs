@@ -37,7 +37,7 @@ public class LoadRecentBGSceneAdd : MonoBehaviour
                 }
             case DCGameMode.AirPistol:
                 {
-                    bgSceneName = SeasonStatic.dict["airgunSeason" + (userData.GetRecentSeasonNum(DCGameMode.AirPistol) + 1).ToString("D2")].backgroundSceneName;
+                    bgSceneName = SeasonStatic.dict["airpistolSeason" + (userData.GetRecentSeasonNum(DCGameMode.AirPistol) + 1).ToString("D2")].backgroundSceneName;
                     break;
                 }
         }

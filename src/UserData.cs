@@ -81,7 +81,7 @@ public class UserData
     public DCAction<int> OnMaxVsReward;
     public int MaxVsReward
     {
-        get { return 3; }
+        get { return maxVsReward; }
         set
         {
             maxVsReward = Mathf.Max(value, 0);

@@ -89,6 +89,14 @@ public class AirgunStageTests : GameTest
 		sub.CamZoomOut();
 		UnityHost.Run(30);
 		Assert.Equal(60f, gameData.mainCam.fieldOfView);
+
+		// The recent season's background follows the mode: the air pistol season's, not the air rifle's.
+		SeasonStatic.GetSeasonStatic(DCGameMode.AirGun, 0).backgroundSceneName = "bg-rifle-hall";
+		string loaded = null;
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, loadMode) => loaded = scene.name;
+		new GameObject("RecentBG").AddComponent<LoadRecentBGSceneAdd>();
+		UnityHost.Run(1);
+		Assert.Equal("bg-test", loaded);
 		Assert.Null(UnityHost.LastException);
 	}
 

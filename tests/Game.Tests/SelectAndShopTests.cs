@@ -126,7 +126,7 @@ public class SelectAndShopTests : GameTest
         UserData user = DataClass.Instance.userData;
         user.Coin = 600;
         ShopUI shop = Shop();
-        Assert.Equal("aGun01", shop.itemNameText.text);
+        Assert.Equal("Air Rifle", shop.itemNameText.text);
         Assert.Equal(2, shop.btnTab.GetCurrentTab());   // equipped
 
         shop.ButtonAct_Next();
@@ -258,6 +258,46 @@ public class SelectAndShopTests : GameTest
         // A game left unconfirmed gives the boosts' cost back.
         DataClass.Instance.CheckGameConfirmAndRestoreCost();
         Assert.Equal(500, user.Coin);
+        Assert.Null(UnityHost.LastException);
+    }
+
+    [Fact]
+    public void RivalRewardUnlockPaysOnceAndThenTheIndexCanBeSelected()
+    {
+        BootWith(() =>
+        {
+            new GameObject("UIAnchorOver").tag = "UIAnchorOver";
+            new GameObject("SpriteProvider").AddComponent<SpriteProvider>().preparedSprite = new[] { Resources.Load<Sprite>("icon-unlock") };
+            Prefabs(Dialog<DialogueCost>("dlgCost"));
+        });
+        AppData.Instance.matchRewardCost = Enumerable.Range(1, 4).Select(i => new DCCost(DCCostType.coin, 100 * i)).ToArray();
+        AppData.Instance.vsRewardUnlockCost = Enumerable.Range(0, 4).Select(i => new DCCost(DCCostType.coin, 1350)).ToArray();
+        UserData user = DataClass.Instance.userData;
+        user.Coin = 2000;
+        user.MaxVsReward = 2;
+        ChangeRivalSlotUI slot = null;
+        UnityHost.Build(() =>
+        {
+            slot = UI<ChangeRivalSlotUI>("rivalSlot3");
+            slot.vsRewardIndex = 3;
+            slot.activator = UI<ChangeRivalUI>("changeRival");
+            slot.rewardText = UI<Text>("reward", slot.transform);
+            slot.rewardTab = Tabs(3, slot.transform);
+        });
+        Assert.Equal(1, slot.rewardTab.GetCurrentTab());   // next to unlock
+
+        slot.ButtonAct_Unlock();
+        Object.FindObjectOfType<DialogueCost>().ButtonActSelect(0);
+        Assert.Equal(650, user.Coin);
+        Assert.Equal(3, user.MaxVsReward);
+        Assert.Equal(0, slot.rewardTab.GetCurrentTab());
+        int dialogs = Object.FindObjectsOfType<DialogueCost>().Length;
+        slot.ButtonAct_Unlock();   // no longer offered
+        Assert.Equal(dialogs, Object.FindObjectsOfType<DialogueCost>().Length);
+
+        slot.ButtonAct_Select();
+        Assert.Equal(3, DataClass.Instance.gameData.MatchRewardIndex);
+        Assert.Equal(650, user.Coin);
         Assert.Null(UnityHost.LastException);
     }
 
