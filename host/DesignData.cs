@@ -27,7 +27,7 @@ public static class DesignData
 
     static void Season(string name, DCGameMode mode, float firstTarget, float lastTarget)
     {
-        SeasonStatic season = new GameObject(name).AddComponent<SeasonStatic>();
+        SeasonStatic season = GameScenes.Persistent(name).AddComponent<SeasonStatic>();
         season.gameMode = mode;
         // Target score over the season's hundred stages (ten matches of ten).
         season.targetScoreCurve = AnimationCurve.Linear(0f, firstTarget, 99f, lastTarget);
@@ -45,7 +45,7 @@ public static class DesignData
 
     static void Item(string name, DCItemType type)
     {
-        ItemStatic item = new GameObject(name).AddComponent<ItemStatic>();
+        ItemStatic item = GameScenes.Persistent(name).AddComponent<ItemStatic>();
         item.itemType = type;
         item.itemName = name;
         item.cost = new DCCost(DCCostType.free);
@@ -54,7 +54,7 @@ public static class DesignData
     /// <summary>A percentage boost of two levels: +10% for 100 coin, then +20% for 200 more.</summary>
     static void Boost(string name)
     {
-        BoostStatic boost = new GameObject(name).AddComponent<BoostStatic>();
+        BoostStatic boost = GameScenes.Persistent(name).AddComponent<BoostStatic>();
         boost.isPercentage = true;
         boost.boostValue = new[] { 10, 20 };
         boost.boostCost = new[] { new DCCost(DCCostType.coin, 100), new DCCost(DCCostType.coin, 200) };

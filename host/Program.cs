@@ -2,6 +2,7 @@
 // content of each scene (which Unity keeps in scene files), loads scene 0 and runs a bounded number of frames.
 using System;
 using System.IO;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -15,6 +16,8 @@ public static class GameScenes
             new GameObject("UnityCallSDK").AddComponent<UnityCallSDK>();
         });
         UnityHost.RegisterScene(1, "Main", BuildMain);
+        // The menu scene that the loading screen loads by name; its content is scene data, not written here.
+        UnityHost.RegisterScene(2, "title", () => { });
         // The web-time host that the game names is pointed at this machine; nothing listens there by default.
         WWW.Hosts["nist.time.gov"] = Environment.GetEnvironmentVariable("GAME_TIME_HOST") ?? "127.0.0.1:9";
         // Scene 1's PlayMaker graph starts by initialising the loaded user data; graphs are scene
@@ -30,23 +33,31 @@ public static class GameScenes
         };
     }
 
-    /// <summary>Scene 1: the game's singletons and its design data.</summary>
+    /// <summary>Scene 1: the game's singletons and its design data, kept through later loads by the game's DCPersist.</summary>
     public static void BuildMain()
     {
-        new GameObject("StartFlag").AddComponent<StartFlag>();
-        new GameObject("DataClass").AddComponent<DataClass>();
-        new GameObject("SettingData").AddComponent<SettingData>();
-        GameObject gameControl = new GameObject("GameControl");
+        Persistent("StartFlag").AddComponent<StartFlag>();
+        Persistent("DataClass").AddComponent<DataClass>();
+        Persistent("SettingData").AddComponent<SettingData>();
+        GameObject gameControl = Persistent("GameControl");
         gameControl.AddComponent<GameControl>().fsm = gameControl.AddComponent<PlayMakerFSM>();
-        new GameObject("GameObjectProvider").AddComponent<GameObjectProvider>();
-        new GameObject("PrefabProvider").AddComponent<PrefabProvider>();
-        new GameObject("AppData").AddComponent<AppData>();
-        new GameObject("NTPTime").AddComponent<NTPTime>();
-        new GameObject("FirebaseDBManager").AddComponent<FirebaseDBManager>();
-        new GameObject("GameServiceManager").AddComponent<GameServiceManager>();
-        new GameObject("AdmobHandler").AddComponent<AdmobHandler>();
-        new GameObject("UnityAdsHandler").AddComponent<UnityAdsHandler>();
+        Persistent("GameObjectProvider").AddComponent<GameObjectProvider>();
+        Persistent("PrefabProvider").AddComponent<PrefabProvider>();
+        Persistent("AppData").AddComponent<AppData>();
+        Persistent("NTPTime").AddComponent<NTPTime>();
+        Persistent("FirebaseDBManager").AddComponent<FirebaseDBManager>();
+        Persistent("GameServiceManager").AddComponent<GameServiceManager>();
+        Persistent("AdmobHandler").AddComponent<AdmobHandler>();
+        Persistent("UnityAdsHandler").AddComponent<UnityAdsHandler>();
         DesignData.Create();
+    }
+
+    /// <summary>An object of the start scene that carries the game's DCPersist.</summary>
+    public static GameObject Persistent(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<DCPersist>();
+        return go;
     }
 }
 
@@ -60,7 +71,14 @@ public static class Program
         Debug.Log("Data path: " + Application.persistentDataPath);
         GameScenes.Register();
         SceneManager.LoadScene(0);
-        UnityHost.Run(frames);
+        // Frames take real time (1/30 s each), as on a device, so a web answer can arrive within the game's waits.
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int i = 0; i < frames && !UnityHost.QuitRequested; i++)
+        {
+            UnityHost.Step();
+            int ahead = (int)((i + 1) * UnityHost.FrameStep * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0) Thread.Sleep(ahead);
+        }
         // As the exit dialog does before quitting.
         if (DataClass.Instance != null)
         {

@@ -71,7 +71,7 @@ namespace UnityEngine
 				IEnumerator top = m_Stack.Peek();
 				bool more;
 				try { more = top.MoveNext(); }
-				catch (System.Exception e) { Debug.LogError(e.ToString()); Stop(); return; }
+				catch (System.Exception e) { UnityHost.Report(e); Stop(); return; }
 				// The step may have stopped this coroutine (StopAllCoroutines from inside it).
 				if (m_Done) return;
 				if (!more)

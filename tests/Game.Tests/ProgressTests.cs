@@ -26,7 +26,6 @@ public class ProgressTests : GameTest
     public void LoadingScreenSignsInAndLoadsNextSceneWithGauge()
     {
         LoadMainScene();
-        UnityHost.RegisterScene(2, "title", () => new GameObject("TitleUI"));
         GameObject startBtn = null, notice = null, gauge = null;
         LoadSceneUI ui = null;
         UnityHost.Build(() =>
@@ -63,7 +62,10 @@ public class ProgressTests : GameTest
         }
 
         Assert.Equal("title", SceneManager.GetActiveScene().name);
-        Assert.NotNull(GameObject.Find("TitleUI"));
+        // The start scene's singletons came along, with the signed-in player.
+        Assert.True(DataClass.Instance);
+        Assert.True(GameControl.Instance);
+        Assert.Same(gameData, DataClass.Instance.gameData);
         Assert.NotNull(gameData.playerData);
         Assert.Same(user.equippedItemList, gameData.playerData.equippedItemList);
         // The stand-in's load reports 0.3, 0.6, then 0.9 and loads; the gauge shows 0.8 of it.

@@ -301,12 +301,10 @@ public class SettingsAndDialogTests : GameTest
     public void ExitDialogYesSavesAndQuits()
     {
         LoadMainScene();
-        // The game's singletons stay loaded while the title scene (named as the game checks it) comes in.
-        foreach (GameObject root in Object.FindObjectsOfType<GameObject>()) if (root.transform.parent == null) Object.DontDestroyOnLoad(root);
-        Object.DontDestroyOnLoad(GameObjectProvider.Instance.gameObject);
-        UnityHost.RegisterScene(2, "title", () => UnderAnchor(new GameObject("UIAnchor") { tag = "UIAnchor" }.transform, "titleBase", "UIBase", true));
+        // The title scene (named as the game checks it) comes in; the game's singletons stay loaded.
         UnityEngine.SceneManagement.SceneManager.LoadScene("title");
         UnityHost.Step();
+        UnderAnchor(new GameObject("UIAnchor") { tag = "UIAnchor" }.transform, "titleBase", "UIBase", true);
         Object.DestroyImmediate(PrefabProvider.Instance.gameObject);
         PrefabProvider prefabs = Inactive<PrefabProvider>("PrefabProvider");
         prefabs.preparedPrefab = new[] { UnityHost.Asset(() =>
