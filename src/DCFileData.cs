@@ -205,11 +205,13 @@ public class DCFileData
     /// <param name="newBody">New body.</param>
     private void versionControlUpdate(object newBody)
     {
-        // Only a plain Hashtable body is merged here; a Dictionary<string, Hashtable> body is left
-        // as it is on update.
         if (fileBody.GetType() == typeof(Hashtable))
         {
             hashtableVersionUpdate(fileBody as Hashtable, newBody as Hashtable);
+        }
+        if (fileBody.GetType() == typeof(Dictionary<string, Hashtable>))
+        {
+            dicHashtableVersionUpdata(fileBody as Dictionary<string, Hashtable>, newBody as Dictionary<string, Hashtable>);
         }
     }
 

@@ -157,9 +157,10 @@ public static class DCFileManager
 
 	public static void writeFileData(string path, DCFileData jbfd)
 	{
+		string userPath = string.IsNullOrEmpty(userID) ? path : userID + path;
 		jbfd.writeTime = DateTime.Now;
-		EncryptAndSerialize<DCFileData>(internalPath + "/" + path +".bytes", jbfd);
-		fileCache[path] = jbfd;
+		EncryptAndSerialize<DCFileData>(internalPath + "/" + userPath +".bytes", jbfd);
+		fileCache[userPath] = jbfd;
 	}
 	
 	public static DCFileData readDCFileData(string path)
@@ -330,7 +331,7 @@ public static class DCFileManager
 		{
 			try
 			{
-				return jbfd.fileBody as T;
+				return (T)jbfd.fileBody;
 			}
 			catch
 			{

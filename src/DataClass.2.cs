@@ -219,7 +219,7 @@ public class DataClass : MonoBehaviour
         gameData.gameType = GameData.GameType.vsGame;
         gameData.selectedGameMode = GetRandomMode();
         var recentSeason = userData.GetSeasonData(gameData.selectedGameMode);
-        int playableMaxSeason = 0;
+        int playableMaxSeason = recentSeason.Count - 1;
 
         for (int i = 0; i < recentSeason.Count; i++)
         {
@@ -232,10 +232,9 @@ public class DataClass : MonoBehaviour
             }
         }
 
-        // The int overload excludes the upper bound, so this gives 0 to playableMaxSeason-1. It
-        // gives 0 when the limit is 0, including when every season is playable, because the value
-        // then stays 0.
-        gameData.selectedSeason = UnityEngine.Random.Range(0, playableMaxSeason);
+        // The int overload excludes the upper bound, so this gives 0 to playableMaxSeason, the
+        // highest playable season (the last one when every season is playable).
+        gameData.selectedSeason = UnityEngine.Random.Range(0, playableMaxSeason + 1);
         userData.recentGameMode = gameData.selectedGameMode;
         gameData.vsPlayerData = new CharacterData(true, true);
     }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Singleton holding the local side of an online duel: room and battle node paths, team letter,
@@ -386,10 +387,10 @@ public class FirebaseDBManager : MonoBehaviour {
 
 		coroutingData = DelayBooleanData(callback);
 		StartCoroutine (coroutingData);
-		// Room paths are "/room/air/room_" plus the user ID for air gun and "/room/shot/room_"
+		// Room paths are "/room/shot/room_" plus the user ID for shotgun and "/room/air/room_"
 		// plus the ID for any other mode, e.g. user "u7" gives "/room/air/room_u7".
 		RoomListenerRemove();
-		if(DataClass.Instance.gameData.selectedGameMode == DCGameMode.AirGun)
+		if(DataClass.Instance.gameData.selectedGameMode != DCGameMode.ShotGun)
 		{
 			roomName = "/room/air/room_" + userID;
 		}
@@ -434,7 +435,7 @@ public class FirebaseDBManager : MonoBehaviour {
 
 		coroutingData = DelayBooleanData(callback);
 		StartCoroutine (coroutingData);
-		if(DataClass.Instance.gameData.selectedGameMode == DCGameMode.AirGun)
+		if(DataClass.Instance.gameData.selectedGameMode != DCGameMode.ShotGun)
 		{
 			roomName = "/room/air/" + room;
 		}
@@ -754,15 +755,15 @@ public class FirebaseDBManager : MonoBehaviour {
 		string str = string.Empty;
 		if(list.Count == 1)
 		{
-			str += list[0];
+			str += list[0].ToString(CultureInfo.InvariantCulture);
 		}
 		else if(list.Count > 1)
 		{
 			for(int i = 0; i<list.Count-1; i++)
 			{
-				str += list[i] + ",";
+				str += list[i].ToString(CultureInfo.InvariantCulture) + ",";
 			}
-			str += list[list.Count-1];
+			str += list[list.Count-1].ToString(CultureInfo.InvariantCulture);
 		}
 		return str;
 	}

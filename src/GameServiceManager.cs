@@ -272,13 +272,13 @@ public class GameServiceManager: MonoBehaviour {
 
 
 	public void CloudSave() {
-		// The loading overlay is shown before sign-in; the failure branch removes it, while the
-		// success path leaves it up.
+		// The loading overlay is shown before sign-in; both branches remove it.
 		GameObjectProvider.Instance.StartupObject("loading");
 
 		SignIn((success) => {
 			if(success) {
 				OpenCloudSaveData();
+				GameObjectProvider.Instance.QuitObject("loading");
 			} else {
                 GameObjectProvider.Instance.QuitObject("loading");
                 ToasterMessage.Instance.SetSimpleMessage(Localization.Get("noConnect"), string.Empty);
@@ -292,6 +292,7 @@ public class GameServiceManager: MonoBehaviour {
 		SignIn((success) => {
 			if(success) {
 				OpenCloudLoadData();
+				GameObjectProvider.Instance.QuitObject("loading");
 			} else {
                 GameObjectProvider.Instance.QuitObject("loading");
                 ToasterMessage.Instance.SetSimpleMessage(Localization.Get("noConnect"), string.Empty);

@@ -51,9 +51,10 @@ public class NTPTime : MonoBehaviour
 			yield return null;
 		}
 		
-		if(string.IsNullOrEmpty(www.error) && !failed) 
+		if(string.IsNullOrEmpty(www.error) && !failed && Regex.IsMatch(www.text, @"\btime=""\d+""")) 
 		{
-			// Takes the quoted value of the time attribute in the response body.
+			// Takes the quoted value of the time attribute in the response body; a body without
+			// one takes the failure branch.
 			string text = Regex.Match(www.text, @"(?<=\btime="")[^""]*").Value;
 			// The value is in microseconds, so this divides by 1000 to get milliseconds. For
 			// example, 1500000000000000 becomes 1500000000000.

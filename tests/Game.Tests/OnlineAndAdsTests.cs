@@ -139,6 +139,24 @@ public class OnlineAndAdsTests : GameTest
         // The played (aimed) game keeps its fee on the way out.
         DataClass.Instance.CheckGameConfirmAndRestoreCost();
         Assert.Equal(1100, user.Coin);
+
+        // Air pistol rooms are made and joined under the air path that the room lookup searches.
+        game.selectedGameMode = DCGameMode.AirPistol;
+        FirebaseDBManager.Instance.CreateRoom("u7");
+        Assert.Equal("/room/air/room_u7", FirebaseDBManager.Instance.roomName);
+        FirebaseDBManager.Instance.JoinRoom("room_u7", "u8", "u7");
+        Assert.Equal("/room/air/room_u7", FirebaseDBManager.Instance.roomName);
+
+        // A random battle draws any playable season, the highest one too.
+        foreach (DCGameMode mode in new[] { DCGameMode.AirGun, DCGameMode.ShotGun, DCGameMode.AirPistol })
+            user.GetSeasonData(mode).Add(new SeasonData(mode, 1, true));
+        var drawn = new System.Collections.Generic.SortedSet<int>();
+        for (int i = 0; i < 20; i++)
+        {
+            DataClass.Instance.MakeRandomBattleData();
+            drawn.Add(game.selectedSeason);
+        }
+        Assert.Equal(new[] { 0, 1 }, drawn);
         Assert.Null(UnityHost.LastException);
     }
 
@@ -258,12 +276,14 @@ public class OnlineAndAdsTests : GameTest
         Assert.Equal("avatar-7", service.GetProfileIcon("avatar-7", "sample-icon1").name);
         Assert.Equal("sample-icon1", service.GetProfileIcon("avatar-9", "sample-icon1").name);
 
-        // Cloud save signs in behind the loading overlay.
+        // Cloud save and load sign in behind the loading overlay and take it down once signed in.
         var loading = new GameObject("loading");
         loading.SetActive(false);
         GameObjectProvider.Instance.InsertObject(loading);
         service.CloudSave();
-        Assert.True(loading.activeSelf);
+        Assert.False(loading.activeSelf);
+        service.CloudLoad();
+        Assert.False(loading.activeSelf);
         Assert.Null(UnityHost.LastException);
     }
 

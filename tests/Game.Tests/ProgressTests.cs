@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -94,6 +95,24 @@ public class ProgressTests : GameTest
         Assert.True(user.airgunSeason[1].isPlayable);
         Assert.Single(user.shotgunSeason);
         Assert.Null(UnityHost.LastException);
+
+        // A file written while a user id is set is read back under that user's name.
+        DCFileManager.userID = "u1";
+        user.Bucks = 4321;
+        DCFileManager.writeFileData("userData", new DCFileData("userData", user));
+        Restart();
+        DCFileManager.userID = "u1";
+        Assert.Equal(4321, DCFileManager.readFileBodyT<UserData>("userData").Bucks);
+
+        // An update-type version merges a body of tables: new entries come in, dropped ones go, saved values stay.
+        var data = new DCFileData(new Version(1, 0), "d", DCFileVersionControlType.update, new Dictionary<string, Hashtable> {
+            ["a"] = new Hashtable { ["x"] = 1 }, ["gone"] = new Hashtable() });
+        data.versionControl(new DCFileData(new Version(2, 0), "d", DCFileVersionControlType.update, new Dictionary<string, Hashtable> {
+            ["a"] = new Hashtable { ["x"] = 9, ["y"] = 2 }, ["b"] = new Hashtable() }));
+        var body = (Dictionary<string, Hashtable>)data.fileBody;
+        Assert.Equal(new[] { "a", "b" }, body.Keys);
+        Assert.Equal(1, body["a"]["x"]);
+        Assert.Equal(2, body["a"]["y"]);
     }
 
     [Fact]
@@ -209,6 +228,19 @@ public class ProgressTests : GameTest
             pdtClock = DateTime.Now - data.timeDiffToPDT;
             Assert.InRange((pdtClock - served.AddHours(-7)).TotalSeconds, -2, 2);
             Assert.Equal(served.AddHours(-7).Date.ToOADate(), data.userData.lastAttendanceDatePDT);
+
+            // An answer without a time: the wait ends and the offset stands.
+            listener.GetContextAsync().ContinueWith(t =>
+            {
+                byte[] body = Encoding.ASCII.GetBytes("<timestamp/>");
+                t.Result.Response.OutputStream.Write(body, 0, body.Length);
+                t.Result.Response.Close();
+            });
+            TimeSpan diff = data.timeDiffToPDT;
+            data.UpdateDiffToPDTTime();
+            StepUntil(() => NTPTime.Instance.isReady);
+            Assert.True(NTPTime.Instance.isReady);
+            Assert.Equal(diff, data.timeDiffToPDT);
             Assert.Null(UnityHost.LastException);
         }
         finally
