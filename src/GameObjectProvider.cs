@@ -143,7 +143,7 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			for (int i = 0; i < objectStock[oType].Count; i++)
 			{
-				if (!objectStock[oType][i].gameObject.activeSelf)
+				if (objectStock[oType][i] != null && !objectStock[oType][i].gameObject.activeSelf)
 				{
 					return objectStock[oType][i];
 				}
@@ -330,6 +330,10 @@ public class GameObjectProvider : MonoBehaviour
 		foreach (GameObject item in objectStock[oType])
 		{
 			StartupObject(item);
+			if (item == null)
+			{
+				continue;
+			}
 			Transform transform = item.transform;
 			foreach (Transform item2 in transform)
 			{
@@ -392,6 +396,10 @@ public class GameObjectProvider : MonoBehaviour
 		foreach (GameObject item in objectStock[oType])
 		{
 			QuitObject(item);
+			if (item == null)
+			{
+				continue;
+			}
 			Transform transform = item.transform;
 			foreach (Transform item2 in transform)
 			{

@@ -54,7 +54,7 @@ public static class TransformExtension
             {
                 // If several children match, all are kept and the one at the lowest index is
                 // returned.
-                if (trans.GetChild(i).name.Replace("(clone)", string.Empty) == prefab.name)
+                if (trans.GetChild(i).name.Replace("(Clone)", string.Empty) == prefab.name)
                 {
                     target = trans.GetChild(i).gameObject;
                     target.gameObject.SetActive(true);
@@ -100,7 +100,7 @@ public static class TransformExtension
 
             for (int i = trans.childCount - 1; i >= 0; --i)
             {
-                if (trans.GetChild(i).name.Replace("(clone)", string.Empty) == prefab.name)
+                if (trans.GetChild(i).name.Replace("(Clone)", string.Empty) == prefab.name)
                 {
                     target = trans.GetChild(i).gameObject;
                     target.gameObject.SetActive(true);

@@ -46,6 +46,12 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Same(markers[0], gop.GetObjectNotActive("Marker"));
         gop.StartupObject("Marker");
         Assert.All(markers, m => Assert.True(m.activeSelf));
+        // A killed marker stays registered; the inactive look-up passes over it.
+        gop.QuitObject("Marker");
+        gop.KillObject(markers[0]);
+        UnityHost.Step();
+        Assert.Same(markers[1], gop.GetObjectNotActive("Marker"));
+        gop.StartupObject("Marker");
 
         gop.StartupObject("Popup");
         Assert.True(popup.activeSelf);
@@ -87,6 +93,13 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Same(anchor.transform, t.transform.parent);
         Assert.True(t.activeSelf);
         Assert.Null(PrefabProvider.Instance.InstancePrefab("Unknown", null, "UIAnchor"));
+
+        // Filled again with the same prefab, by object or by Resources path, a point keeps its clone.
+        Transform slot = new GameObject("Slot").transform;
+        Transform first = slot.FillObject(badge);
+        Assert.Same(first, slot.FillObject(badge, true));
+        Transform toast = slot.FillObjectFromResource("ui/Toast", true);
+        Assert.Same(toast, slot.FillObjectFromResource("ui/Toast", true));
         Assert.Null(UnityHost.LastException);
     }
 
