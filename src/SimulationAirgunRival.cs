@@ -58,7 +58,8 @@ public class SimulationAirgunRival : MonoBehaviour
 
 	void Update()
 	{
-		// Assumes OnEnable allocated the arrays, which happens only when StartFlag.isStart is set.
+		// OnEnable allocates the arrays only when StartFlag.isStart is set.
+		if (rivalShotComplete == null) return;
 		for (int i=0; i<5; i++)
 		{
 			UpdateRival(i);	

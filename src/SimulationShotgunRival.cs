@@ -53,6 +53,7 @@ public class SimulationShotgunRival : MonoBehaviour
 
 	void Update()
 	{
+		if (rivalShotComplete == null) return;
 		for (int i=0; i<5; i++)
 		{
 			UpdateRival(i);	

@@ -76,6 +76,7 @@ public class SimulationShotgunVS : MonoBehaviour
 
     void Update()
     {
+        if (rivalShotTime == null) return;
         for (int i=0; i<rivalShotTime.Length; i++)
         {
             UpdateRival(i); 

@@ -343,6 +343,13 @@ public class ShotgunBonusFinalTests : GameTest
     [Fact]
     public void SkeetFinalEliminatesRivalsUntilThePlayerWinsGoldAndMedal()
     {
+        // Rival simulations enabled before the game has started stay idle.
+        GameObject idle = new GameObject("idleRivals");
+        idle.AddComponent<SimulationAirgunRival>();
+        idle.AddComponent<SimulationAirgunVS>();
+        UnityHost.Run(2);
+        Assert.Null(UnityHost.LastException);
+
         Random.InitState(12);
         LoadMainScene();
         SelectStage(DCGameMode.ShotGun, 9);
