@@ -60,11 +60,12 @@ public class DCMatChangeAnimation : MonoBehaviour
         // 끝났을때
         float tmpTime = Time.time - startTime;
 
-        // After duration the run ends, but the curve check below still runs once more this frame.
+        // After duration the run ends with the default materials back.
         if (tmpTime > duration)
         {
             DefaultMat();
             isStart = false;
+            return;
         }
 
         if (animatCurve.Evaluate(tmpTime) >= 1)

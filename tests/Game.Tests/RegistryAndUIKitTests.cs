@@ -297,6 +297,26 @@ public class RegistryAndUIKitTests : GameTest
         UnityHost.Step();
         Assert.Equal(0.25f, circle.circleGaugeRanderer.material.GetFloat("_Fill"));
         Assert.Equal(circle.colorStart, circle.circleGaugeRanderer.color);
+
+        // A material flash ends on the renderer's own material, though its curve still reads 1 after the duration.
+        MeshRenderer flashed = null;
+        DCMatChangeAnimation flash = null;
+        UnityHost.Build(() =>
+        {
+            flashed = new GameObject("TargetFlash").AddComponent<MeshRenderer>();
+            flashed.sharedMaterial = new Material((Shader)null);
+            flash = flashed.gameObject.AddComponent<DCMatChangeAnimation>();
+            flash.renderObject = new Renderer[] { flashed };
+            flash.changeMat = new[] { new Material((Shader)null) };
+            flash.animatCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f);
+            flash.duration = 0.5f;
+        });
+        Material own = flashed.material;
+        flash.MatChangeAnimStart();
+        UnityHost.Step();
+        Assert.Same(flash.changeMat[0], flashed.material);
+        UnityHost.Run(20);
+        Assert.Same(own, flashed.material);
         Assert.Null(UnityHost.LastException);
     }
 }
