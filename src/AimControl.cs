@@ -56,8 +56,9 @@ public class AimControl : MonoBehaviour
 		{
 			// Once released, the anchor eases back to no rotation.
 			this.anchor.localRotation = Quaternion.Lerp(this.anchor.localRotation, Quaternion.identity, Time.deltaTime * 10f);
-			// Under 1 degree on both axes it snaps to exact zero and clears currentRot.
-			if (Mathf.Abs(this.anchor.localEulerAngles.x) < 1f && Mathf.Abs(this.anchor.localEulerAngles.y) < 1f)
+			// Under 1 degree either side of zero on both axes (Euler angles read 0..360) it snaps to
+			// exact zero and clears currentRot.
+			if (Mathf.Min(this.anchor.localEulerAngles.x, 360f - this.anchor.localEulerAngles.x) < 1f && Mathf.Min(this.anchor.localEulerAngles.y, 360f - this.anchor.localEulerAngles.y) < 1f)
 			{
 				this.anchor.localRotation = Quaternion.identity;
 				this.currentRot = Vector2.zero;

@@ -126,6 +126,25 @@ public class AirgunStageTests : GameTest
 		Assert.False(result.nextBtnObj.activeSelf);
 	}
 
+	[Fact]
+	public void ReleasedAimEasesBackFromBelowZeroAndSnapsToZero()
+	{
+		AimControl aim = null;
+		UnityHost.Build(() =>
+		{
+			aim = new GameObject("AimControl").AddComponent<AimControl>();
+			aim.uiCam = new GameObject("UICanvas", typeof(RectTransform)).AddComponent<Canvas>();
+			aim.anchor = new GameObject("AimAnchor").transform;
+			aim.anchor.localEulerAngles = new Vector3(-6f, -4f, 0f);
+			aim.zeroPosition = true;
+		});
+		UnityHost.Run(10); // a third of a second: well under a degree left
+
+		Assert.False(aim.zeroPosition);
+		Assert.Equal(Quaternion.identity, aim.anchor.localRotation);
+		Assert.Null(UnityHost.LastException);
+	}
+
 	void FireRifle()
 	{
 		sub.GameShotInfo();
