@@ -1,7 +1,7 @@
 using UnityEngine;
 /// <summary>
-/// RectTransform version of the hover; the rest position comes from anchoredPosition rather than
-/// localPosition.
+/// RectTransform version of the hover; the rest position is the local position that the path is
+/// applied to.
 /// </summary>
 public class DCHoverMoveRect : MonoBehaviour
 {
@@ -15,15 +15,11 @@ public class DCHoverMoveRect : MonoBehaviour
 
     void Awake()
     {
-        // Assumes the component sits on a RectTransform; on a plain Transform the cast yields null
-        // and this throws.
-        initPos = (Vector3)(transform as RectTransform).anchoredPosition;
+        initPos = transform.localPosition;
     }
 
     void OnEnable()
     {
-        // This re-capture reads localPosition, not anchoredPosition as Awake does, so the two can
-        // place the rest point differently.
         if (initPosEveryEnable)
             initPos = transform.localPosition;
 

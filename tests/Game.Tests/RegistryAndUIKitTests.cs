@@ -317,6 +317,19 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Same(flash.changeMat[0], flashed.material);
         UnityHost.Run(20);
         Assert.Same(own, flashed.material);
+
+        // A hovering badge moves about its placed spot, up and down only.
+        RectTransform badge = null;
+        UnityHost.Build(() =>
+        {
+            badge = (RectTransform)new GameObject("HoverBadge", typeof(RectTransform)).transform;
+            badge.localPosition = new Vector3(40f, 20f, -5f);
+            badge.gameObject.AddComponent<DCHoverMoveRect>();
+        });
+        UnityHost.Run(30);
+        Assert.Equal(40f, badge.localPosition.x, 3);
+        Assert.Equal(-5f, badge.localPosition.z, 3);
+        Assert.NotEqual(20f, badge.localPosition.y);
         Assert.Null(UnityHost.LastException);
     }
 }
