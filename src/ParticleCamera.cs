@@ -22,9 +22,13 @@ public class ParticleCamera : MonoBehaviour
 		_renderTexture = new RenderTexture(Screen.width/2, Screen.height/2, 16);
 		GetComponent<Camera>().targetTexture = _renderTexture;
 		
-		StartCoroutine(RenderParticles());
-		
 		gameObject.SetActive(false);
+	}
+	
+	void OnEnable()
+	{
+		// Deactivating stops coroutines, so rendering starts again on each activation.
+		StartCoroutine(RenderParticles());
 	}
 	
 	IEnumerator RenderParticles()

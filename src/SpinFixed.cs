@@ -25,9 +25,10 @@ public class SpinFixed : MonoBehaviour
 	void FixedUpdate ()
     {
         // Objects with a Rigidbody rotate in FixedUpdate and others rotate in Update, never both.
+        // Inside FixedUpdate the delta times give the fixed step.
         if (GetComponent<Rigidbody>() != null)
         {
-            ApplyDelta(ignoreTimeScale ? realDelta : Time.smoothDeltaTime);
+            ApplyDelta(ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime);
         }
 	}
 
@@ -44,8 +45,7 @@ public class SpinFixed : MonoBehaviour
 
 	void Update ()
     {
-        // realDelta is updated on every Update, even for Rigidbody objects, so FixedUpdate can
-        // read it. The first frame's value spans the time since startup.
+        // The first frame's realDelta spans the time since startup.
         realDelta = Time.realtimeSinceStartup - oldRealTime;
         oldRealTime = Time.realtimeSinceStartup;
 

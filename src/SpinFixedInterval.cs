@@ -24,7 +24,8 @@ public class SpinFixedInterval : MonoBehaviour
     {
         if (GetComponent<Rigidbody>() != null)
         {
-            timer += ignoreTimeScale ? realDelta : Time.smoothDeltaTime;
+            // Inside FixedUpdate the delta times give the fixed step.
+            timer += ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
             if(timer > interval)
             {
                 // The timer resets to zero, so time beyond the interval is dropped.
@@ -44,7 +45,6 @@ public class SpinFixedInterval : MonoBehaviour
 
     void Update()
     {
-        // This is kept current every frame because the Rigidbody path in FixedUpdate reads it.
         realDelta = Time.realtimeSinceStartup - oldRealTime;
         oldRealTime = Time.realtimeSinceStartup;
 
