@@ -60,8 +60,8 @@ public class DCAudioControl : DCObject
 				stat = Stat.fadein;
 				aSrc.volume = 0;
 				// For example 0.5 s at 30 fps gives 15 volume steps; a fadeTime under one frame
-				// gives 0 steps.
-				int step=Mathf.FloorToInt(fadeTime*SettingData.Instance.fps);
+				// gives 1 step.
+				int step=Mathf.Max(1,Mathf.FloorToInt(fadeTime*SettingData.Instance.fps));
 				// Any fade still running is cancelled so two fades never fight over the volume.
 				DCAnimation.Stop(gameObject);
 				DCAnimation.AddCountAnim (gameObject,0,100,step, fadeTime,audioFade,audioFadeInEnd,true);
@@ -80,7 +80,7 @@ public class DCAudioControl : DCObject
 		if (stat != Stat.ready&&stat!=Stat.fadeout){
 			if(fadeTime>0) {
 				stat = Stat.fadeout;
-				int step=Mathf.FloorToInt(fadeTime*SettingData.Instance.fps);
+				int step=Mathf.Max(1,Mathf.FloorToInt(fadeTime*SettingData.Instance.fps));
 				DCAnimation.Stop(gameObject);
 				DCAnimation.AddCountAnim (gameObject,100,0,step, fadeTime,audioFade,audioEnd,true);
 			}else {

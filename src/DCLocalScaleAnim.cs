@@ -60,8 +60,8 @@ public class DCLocalScaleAnim : MonoBehaviour
 		anchorTransform.localScale = new Vector3(x ? (scaleByInitScale ? t*initScale.x : t) : anchor.transform.localScale.x,
                                                 y ? (scaleByInitScale ? t * initScale.y : t) : anchor.transform.localScale.y,
                                                 z ? (scaleByInitScale ? t * initScale.z : t) : anchor.transform.localScale.z);
-        // endTime counts from now and does not include the random start offset or speedMultiflier.
-        endTime = ignoreTimeScale == false ? Time.time + animLength : Time.realtimeSinceStartup + animLength;
+        // endTime is where the curve, played at speedMultiflier from startTime, reaches its last key.
+        endTime = startTime + (animLength - startDelay) / speedMultiflier;
     }
     void Update()
     {
@@ -80,8 +80,7 @@ public class DCLocalScaleAnim : MonoBehaviour
                 }
             }
 
-			// speedMultiflier 2 plays the curve twice as fast, so with disableOnAnimEnd the end
-			// check can come after the curve has finished.
+			// speedMultiflier 2 plays the curve twice as fast.
 			float t = animCurve.Evaluate(speedMultiflier* ((ignoreTimeScale == false ? Time.time : Time.realtimeSinceStartup) - startTime))*multiplier;
 			// With scaleByInitScale, t 1.5 on an initial scale of 2 gives 3.
 			anchorTransform.localScale = new Vector3(x ? (scaleByInitScale ? t * initScale.x : t) : anchor.transform.localScale.x,

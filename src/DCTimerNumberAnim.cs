@@ -78,7 +78,7 @@ public class DCTimerNumberAnim : MonoBehaviour
 				stopTimer();
 				// Moves stop back by the overshoot so later reads land exactly on finalTime.
 				// Example: finalTime 0 and value -0.2 moves stop back 0.2 seconds.
-				stop -= exceedTime;
+				stop += exceedTime;
 				time = finalTime;
 
 				// stopTimer has already set stop, so this branch runs only once per run; onTimeEnd

@@ -544,13 +544,13 @@ public class GameObjectProvider : MonoBehaviour
 	public GameObject InstanceResource(string oType, object arg = null, string parentObject = null)
 	{
 		GameObject original = UnityEngine.Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(original, arg, GameObject.FindGameObjectWithTag(parentObject));
+		return PrefabProvider.Instance.InstancePrefab(original, arg, parentObject);
 	}
 
 	public GameObject InstanceResource(string oType, Vector3 pos, Quaternion rot, object arg = null, string parentObject = null)
 	{
 		GameObject original = UnityEngine.Resources.Load(oType, typeof(GameObject)) as GameObject;
-		return PrefabProvider.Instance.InstancePrefab(original, pos, rot, arg, GameObject.FindGameObjectWithTag(parentObject));
+		return PrefabProvider.Instance.InstancePrefab(original, pos, rot, arg, parentObject);
 	}
 
 	/// <summary>

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 public class SpriteProvider : MonoBehaviour {
 	public static SpriteProvider Instance;
-	private Dictionary<string, Sprite> spriteStock;
+	private Dictionary<string, Sprite> spriteStock = new Dictionary<string, Sprite>();
     public Sprite[] preparedSprite;
 
 	void Awake()
@@ -39,8 +39,6 @@ public class SpriteProvider : MonoBehaviour {
 
     void InsertSprite(Sprite spr)
     {
-        // The dictionary is created on the first insert, so it stays null while nothing has been
-        // inserted.
         if (spriteStock == null)
         {
             spriteStock = new Dictionary<string, Sprite>();
