@@ -60,18 +60,14 @@ public class ResultUI : MonoBehaviour
 			Debug.Log ("rewardText.text>>>>>>>>>"+rewardText.text);
             this.resultText.text = Localization.Get ("qualifyClear");
 
-			if ((bool)DCUtility.soundPopAtOrigin ("win2", false)) {
-				Lose.gameObject.SetActive (true);
-			}
+			Lose.gameObject.SetActive (false);
 		} else {
 			DCUtility.soundPopAtOrigin ("failed", false);
 			ptcFireWork.SetActive (false);
 			this.rewardText.text = "0";
 			this.resultText.text = Localization.Get ("qualifyFailed");
 
-			if ((bool)DCUtility.soundPopAtOrigin ("failed", false)) {
-				Lose.gameObject.SetActive (false);
-			}
+			Lose.gameObject.SetActive (true);
 		}
 
 		// Rich text draws the target smaller and in yellow after the score.

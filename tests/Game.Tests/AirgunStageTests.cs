@@ -59,6 +59,7 @@ public class AirgunStageTests : GameTest
 		Assert.Equal("Qualify Clear", result.resultText.text);
 		Assert.Equal("100", result.rewardText.text);
 		Assert.True(result.nextBtnObj.activeSelf);
+		Assert.False(result.Lose.activeSelf);
 	}
 
 	[Fact]
@@ -124,6 +125,7 @@ public class AirgunStageTests : GameTest
 		Assert.Equal("Qualify Failed", result.resultText.text);
 		Assert.Equal("0", result.rewardText.text);
 		Assert.False(result.nextBtnObj.activeSelf);
+		Assert.True(result.Lose.activeSelf);
 	}
 
 	[Fact]
