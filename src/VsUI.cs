@@ -146,7 +146,7 @@ public class VsUI : DCAnimateClose {
 						// subscribed once the screen has closed.
 						if(gameObject.activeSelf == true) {
 							FirebaseDBManager.Instance.OnVSPlayerChange.OnAction += VSPlayerChange;
-							StartCoroutine(WaitOtherPlyer());
+							StartCoroutine("WaitOtherPlyer");
 						}
 					} else if(type.Equals("B")) {
 						FirebaseDBManager.Instance.LoadUserData((bool success) => {
@@ -259,8 +259,9 @@ public class VsUI : DCAnimateClose {
 		FirebaseDBManager.Instance.OnVSPlayerChange.OnAction -= VSPlayerChange;
 
 		FirebaseDBManager.Instance.LoadUserData((bool success) => {
-			// On failure nothing happens here, and the running WaitOtherPlyer still times out.
-			if(success == true) { StartCoroutine(WaitProfile(1f)); }
+			// On success the waiting WaitOtherPlyer stops, so the fee is taken once; on failure it still
+			// times out.
+			if(success == true) { StopCoroutine("WaitOtherPlyer"); StartCoroutine(WaitProfile(1f)); }
 		});
 	}
 
