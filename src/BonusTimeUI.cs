@@ -33,7 +33,7 @@ public class BonusTimeUI : MonoBehaviour
         // Hundredths of the remaining time, e.g. 12.347 shows as 12.34.
         int ms = Mathf.FloorToInt(((time - (int)time) * 100));
 
-        if (time >= 20f) {
+        if (time >= 10f) {
             timeText.text = string.Format("{0}.<size=70>{1:00}</size>", (int)time, ms);
         }
         else {

@@ -16,8 +16,9 @@ public class DCFontReplace : MonoBehaviour
 	{
 		lbl = gameObject.GetComponent<Text>();
 		
-		if(lbl != null)
-			defaultFont = lbl.font;
+		if(lbl == null)
+			return;
+		defaultFont = lbl.font;
 
 		if(lbl.resizeTextForBestFit)
 			defaultSize = lbl.resizeTextMaxSize;
@@ -87,13 +88,13 @@ public class DCFontReplace : MonoBehaviour
 				
 				if(data != null || myOption != null)
 				{
-					lbl.font = (myOption == null || myOption.font == null) ? data.font : myOption.font;
-					lbl.lineSpacing = myOption != null && myOption.defaultLineSpacing > 0f ? myOption.defaultLineSpacing : data.defaultLineSpacing > 0f ? data.defaultLineSpacing : defaultLineSpace;
+					lbl.font = (myOption == null || myOption.font == null) ? (data != null ? data.font : defaultFont) : myOption.font;
+					lbl.lineSpacing = myOption != null && myOption.defaultLineSpacing > 0f ? myOption.defaultLineSpacing : data != null && data.defaultLineSpacing > 0f ? data.defaultLineSpacing : defaultLineSpace;
 					
 					if(lbl.resizeTextForBestFit)
-						lbl.resizeTextMaxSize = Mathf.FloorToInt(defaultSize * (myOption != null && myOption.defaultFontScale > 0f ? myOption.defaultFontScale : (data.defaultFontScale > 0f ? data.defaultFontScale : 1)));
+						lbl.resizeTextMaxSize = Mathf.FloorToInt(defaultSize * (myOption != null && myOption.defaultFontScale > 0f ? myOption.defaultFontScale : (data != null && data.defaultFontScale > 0f ? data.defaultFontScale : 1)));
 					else
-						lbl.fontSize = Mathf.FloorToInt(defaultSize * (myOption != null && myOption.defaultFontScale > 0f ? myOption.defaultFontScale : (data.defaultFontScale > 0f ? data.defaultFontScale : 1)));				
+						lbl.fontSize = Mathf.FloorToInt(defaultSize * (myOption != null && myOption.defaultFontScale > 0f ? myOption.defaultFontScale : (data != null && data.defaultFontScale > 0f ? data.defaultFontScale : 1)));				
 				}
 			}
 		}

@@ -13,7 +13,8 @@ public class DCFontReplaceTextMesh : MonoBehaviour
 	void Awake()
 	{
 		lbl = gameObject.GetComponent<TextMesh>();
-		defaultFont = lbl.font;
+		if(lbl != null)
+			defaultFont = lbl.font;
 	}
 	
 	void OnEnable()
@@ -71,7 +72,7 @@ public class DCFontReplaceTextMesh : MonoBehaviour
 				
 				if(data != null || myOption != null)
 				{
-					lbl.font = (myOption == null || myOption.font == null) ? data.font : myOption.font;
+					lbl.font = (myOption == null || myOption.font == null) ? (data != null ? data.font : defaultFont) : myOption.font;
 					GetComponent<MeshRenderer>().sharedMaterial = lbl.font.material;
 				}
 			}

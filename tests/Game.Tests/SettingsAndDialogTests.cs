@@ -137,6 +137,13 @@ public class SettingsAndDialogTests : GameTest
             Assert.Equal("korean", Localization.language);
             Assert.Equal(new[] { "예선", "<b>스테이지</b>", "3 스테이지", "예선 / 스테이지", "sign-ko", "스테이지" },
                 new[] { plain.text, format.text, inverse.text, link.text, sign.mesh.name, title.text });
+
+            // A label's own Korean option sets only the line spacing; with no Korean app data it keeps its font.
+            Text spaced = Inactive<Text>("spaced");
+            spaced.font = new Font { name = "latin" };
+            spaced.gameObject.AddComponent<DCFontReplace>().opt = new[] { new LocalData { localCode = "korean", defaultLineSpacing = 1.5f } };
+            spaced.gameObject.SetActive(true);
+            Assert.Equal(new object[] { "latin", 1.5f }, new object[] { spaced.font.name, spaced.lineSpacing });
             Assert.Null(UnityHost.LastException);
         }
         finally
