@@ -250,6 +250,16 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Equal("3,000", text.text);
         Assert.True(endEffect.activeSelf);
         Assert.Empty(counter.GetComponents<DCAnimation>());
+
+        // The short overload, as the sound fades call it, counts in scaled time: a pause holds it.
+        long faded = -1;
+        Time.timeScale = 0f;
+        DCAnimation.AddCountAnim(endEffect, 0, 100, 5, 0.5f, v => faded = v, null);
+        UnityHost.Run(30);
+        Assert.Equal(-1, faded);
+        Time.timeScale = 1f;
+        UnityHost.Run(30);
+        Assert.Equal(100, faded);
         Assert.Null(UnityHost.LastException);
     }
 
