@@ -39,10 +39,6 @@ public class SpriteProvider : MonoBehaviour {
 
     void InsertSprite(Sprite spr)
     {
-        if (spriteStock == null)
-        {
-            spriteStock = new Dictionary<string, Sprite>();
-        }
         // Sprites are keyed by name, so a later sprite with a duplicate name replaces the earlier
         // one.
         spriteStock[spr.name] = spr;
