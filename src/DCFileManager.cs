@@ -22,8 +22,8 @@ public static class DCFileManager
 			
 			try
 			{
-				IntPtr classMUPManager = AndroidJNI.FindClass("android/content/ContextWrapper");
-				IntPtr getFilesDir = AndroidJNIHelper.GetMethodID(classMUPManager, "getFilesDir", "()Ljava/io/File;");
+				IntPtr contextWrapperClass = AndroidJNI.FindClass("android/content/ContextWrapper");
+				IntPtr getFilesDir = AndroidJNIHelper.GetMethodID(contextWrapperClass, "getFilesDir", "()Ljava/io/File;");
 				using(AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 				{
 					using(AndroidJavaObject currActivity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
@@ -449,11 +449,11 @@ public static class DCFileManager
 		return returnData;
 	}
 	
-	public static T ByteArrayToObject<T>(byte[] str)
+	public static T ByteArrayToObject<T>(byte[] bytes)
 	{
 		T returnData;
 		
-		using(MemoryStream stream = new MemoryStream(str))
+		using(MemoryStream stream = new MemoryStream(bytes))
 		{
 			BinaryFormatter formatter = new BinaryFormatter();
 			returnData = (T)formatter.Deserialize(stream);

@@ -159,9 +159,9 @@ public class DataClass : MonoBehaviour
 
 
     // 스테이지 셋팅
-    public void SelectGameMode(int num)
+    public void SelectGameMode(int gameModeNum)
     {
-        gameData.selectedGameMode = (DCGameMode)Enum.ToObject(typeof(DCGameMode), num);
+        gameData.selectedGameMode = (DCGameMode)Enum.ToObject(typeof(DCGameMode), gameModeNum);
         userData.recentGameMode = gameData.selectedGameMode;
         gameData.gameType = GameData.GameType.singleGame;
     }
@@ -187,11 +187,11 @@ public class DataClass : MonoBehaviour
     {
         // The last digit of the stage number picks the type. For example, 23 and 28 are bonus, 29
         // is final, and all others are qualifying.
-        int stageNum = userData.GetRecentStageNum() % 10;
+        int stageDigit = userData.GetRecentStageNum() % 10;
 
-        if (stageNum == 3 || stageNum == 8)
+        if (stageDigit == 3 || stageDigit == 8)
             return 1; //bonus
-        if (stageNum == 9)
+        if (stageDigit == 9)
             return 2; //final
         return 0; //qualify
     }
@@ -218,12 +218,12 @@ public class DataClass : MonoBehaviour
     {
         gameData.gameType = GameData.GameType.vsGame;
         gameData.selectedGameMode = GetRandomMode();
-        var recentSeason = userData.GetSeasonData(gameData.selectedGameMode);
-        int playableMaxSeason = recentSeason.Count - 1;
+        var seasonList = userData.GetSeasonData(gameData.selectedGameMode);
+        int playableMaxSeason = seasonList.Count - 1;
 
-        for (int i = 0; i < recentSeason.Count; i++)
+        for (int i = 0; i < seasonList.Count; i++)
         {
-            if (!recentSeason[i].isPlayable)
+            if (!seasonList[i].isPlayable)
             {
                 // Set from the first non-playable season; the index is clamped at 0 so a locked
                 // first season still yields 0.
@@ -359,20 +359,20 @@ public class DataClass : MonoBehaviour
 
     private void CheckMissionClear()
     {
-        StageData currtStageData = gameData.currentStageData;
+        StageData currentStageData = gameData.currentStageData;
 
-        for (int i = 0; i < currtStageData.missionList.Count; i++)
+        for (int i = 0; i < currentStageData.missionList.Count; i++)
         {
-            if (currtStageData.missionClearFlag[i] == true)
+            if (currentStageData.missionClearFlag[i] == true)
             {
                 continue;
             }
 
 
             bool isClear = false;
-            MissionData mData = currtStageData.missionList[i];
+            MissionData mData = currentStageData.missionList[i];
 
-            switch (currtStageData.missionList[i].missionType)
+            switch (currentStageData.missionList[i].missionType)
             {
                 case MissionData.MissionType.Bullseye:
                     {
@@ -388,12 +388,12 @@ public class DataClass : MonoBehaviour
                         if (gameData.GetSpedScoreCount(mData.missionValue) >= mData.missionValue2)
                         {
                             isClear = true;
-                            ScoreboardAirgun score = FindObjectOfType<ScoreboardAirgun>();
-                            if (score != null)
+                            ScoreboardAirgun scoreboard = FindObjectOfType<ScoreboardAirgun>();
+                            if (scoreboard != null)
                             {
                                 // currentShotCount has already been increased in ShotResult, so
                                 // the shot just fired is at count minus 1.
-                                score.SetMarkMissionSpec(gameData.currentShotCount - 1);
+                                scoreboard.SetMarkMissionSpec(gameData.currentShotCount - 1);
                             }
                         }
                     }
@@ -453,7 +453,7 @@ public class DataClass : MonoBehaviour
                 {
                     ToasterMessage.Instance.SetImageMessage(SpriteProvider.Instance.GetSprite("star-big"), String.Format("{0} <color=red>({1})</color>", Localization.Get("missionClear"), i + 1), "clap");
                 }
-                currtStageData.missionClearFlag[i] = true;
+                currentStageData.missionClearFlag[i] = true;
                 OnMissionDataChange.doAction();
 
                 // Each newly cleared mission may raise the phase star total enough to open the
@@ -476,7 +476,7 @@ public class DataClass : MonoBehaviour
         gameData.gameState = GameData.GameState.Result;
         var currentTargetScore = gameData.currentSeasonStatic.GetTargetScore(userData.GetRecentStageNum());
         var totalScore = gameData.GetTotalScore();
-        int currentStageType = userData.GetRecentStageNum() % 10;
+        int stageDigit = userData.GetRecentStageNum() % 10;
 
         if (totalScore > gameData.currentStageData.maxScore)
         {
@@ -494,7 +494,7 @@ public class DataClass : MonoBehaviour
             Debug.Log("Coin>>>>>>>>>>>>>>>" + userData.Coin);
             // Only digits 0 to 7 unlock the following stage here. Stage x8 leads to the final,
             // which TryUnlockFinalStageInPhase opens, and the final is handled in GameFinalEnd.
-            if (currentStageType < 8)
+            if (stageDigit < 8)
             {
                 // Appending assumes stages are added in order, so the list length equals the next
                 // stage number.
@@ -532,8 +532,8 @@ public class DataClass : MonoBehaviour
 
     void ReportLeaderboardScore()
     {
-        var currentSeason = userData.GetSeasonData(gameData.selectedGameMode);
-        float totalScore = SeasonData.GetTotalScore(currentSeason);
+        var seasonList = userData.GetSeasonData(gameData.selectedGameMode);
+        float totalScore = SeasonData.GetTotalScore(seasonList);
 
         switch (gameData.selectedGameMode)
         {
@@ -556,7 +556,7 @@ public class DataClass : MonoBehaviour
     {
         isGameEnd = true;
         gameData.gameState = GameData.GameState.Result;
-        int currentStageType = userData.GetRecentStageNum() % 10;
+        int stageDigit = userData.GetRecentStageNum() % 10;
 
         var totalScore = gameData.scoreboardList[0].GetTotalScore();
         if (totalScore > gameData.currentStageData.maxScore)
@@ -566,7 +566,7 @@ public class DataClass : MonoBehaviour
         }
 
 
-        if (currentStageType < 8)
+        if (stageDigit < 8)
         {
             if (gameData.currentSeasonData.stageList.Count <= userData.GetRecentStageNum() + 1)
             {

@@ -579,8 +579,8 @@ public class FirebaseDBManager : MonoBehaviour {
 		// Every update sends the whole comma list so far, e.g. shots 9.5 and 10 give "9.5,10".
 		scoreList.Add (score);
 
-		VSInfo ri = new VSInfo (GetScoreListToString (scoreList), pingNumber);	
-		Dictionary<string, object> dic = ri.ToDictionary ();
+		VSInfo vsInfo = new VSInfo (GetScoreListToString (scoreList), pingNumber);	
+		Dictionary<string, object> dic = vsInfo.ToDictionary ();
 		Dictionary<string, object> room = new Dictionary<string, object> ();
 		room [path] = dic;
 	}
@@ -734,37 +734,37 @@ public class FirebaseDBManager : MonoBehaviour {
 	/// </summary>
 	string GetEquipListToString(List<string> list)
 	{
-		string str = string.Empty;
+		string joined = string.Empty;
 		if(list.Count == 1)
 		{
-			str += list[0];
+			joined += list[0];
 		}
 		else if(list.Count > 1)
 		{
 			for(int i = 0; i<list.Count-1; i++)
 			{
-				str += list[i] + ",";
+				joined += list[i] + ",";
 			}
-			str += list[list.Count-1];
+			joined += list[list.Count-1];
 		}
-		return str;
+		return joined;
 	}
 
 	string GetScoreListToString(List<float> list)
 	{
-		string str = string.Empty;
+		string joined = string.Empty;
 		if(list.Count == 1)
 		{
-			str += list[0].ToString(CultureInfo.InvariantCulture);
+			joined += list[0].ToString(CultureInfo.InvariantCulture);
 		}
 		else if(list.Count > 1)
 		{
 			for(int i = 0; i<list.Count-1; i++)
 			{
-				str += list[i].ToString(CultureInfo.InvariantCulture) + ",";
+				joined += list[i].ToString(CultureInfo.InvariantCulture) + ",";
 			}
-			str += list[list.Count-1].ToString(CultureInfo.InvariantCulture);
+			joined += list[list.Count-1].ToString(CultureInfo.InvariantCulture);
 		}
-		return str;
+		return joined;
 	}
 }

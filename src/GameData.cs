@@ -404,15 +404,15 @@ public class GameData
 	/// </summary>
 	public int GetPlayerFinalRank()
 	{
-		int num2 = 0;
+		int playerCount = 0;
 		for (int i = 0; i < scoreboardList.Count; i++)
 		{
 			if (scoreboardList[i].shotCount >= 0)
 			{
-				num2++;
+				playerCount++;
 			}
 		}
-		if (num2 < 2)
+		if (playerCount < 2)
 		{
 			if (scoreboardList[0].shotCount < 0)
 			{
@@ -420,6 +420,6 @@ public class GameData
 			}
 			return 1;
 		}
-		return num2 + 1;
+		return playerCount + 1;
 	}
 }

@@ -152,16 +152,16 @@ public class GameServiceManager: MonoBehaviour {
 
 	// Finding user from array
 	private IUserProfile FindUser(IUserProfile[] users, string id) {
-		IUserProfile _return = null;
+		IUserProfile found = null;
 		for(int i = 0; i < users.Length; i++) {
 			// Ordinal string match; returns the first profile with that id, or null when none
 			// matches.
 			if(users[i].id.Equals(id)) {
-				_return = users[i];
+				found = users[i];
 				break;
 			}
 		}
-		return _return;
+		return found;
 	}
 
 	// Finding profile information

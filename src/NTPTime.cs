@@ -55,10 +55,10 @@ public class NTPTime : MonoBehaviour
 		{
 			// Takes the quoted value of the time attribute in the response body; a body without
 			// one takes the failure branch.
-			string text = Regex.Match(www.text, @"(?<=\btime="")[^""]*").Value;
+			string microseconds = Regex.Match(www.text, @"(?<=\btime="")[^""]*").Value;
 			// The value is in microseconds, so this divides by 1000 to get milliseconds. For
 			// example, 1500000000000000 becomes 1500000000000.
-			double miliseconds = Convert.ToInt64(text) / 1000d;
+			double miliseconds = Convert.ToInt64(microseconds) / 1000d;
 			
 			nowSave = new System.DateTime(1970, 1, 1).AddMilliseconds(miliseconds).ToLocalTime();
 			isReady = true;

@@ -99,39 +99,39 @@ public class ScoreboardData
 
 	public float GetTotalScore(int type)
 	{
-		float num = 0f;
-		int num2 = 0;
+		float total = 0f;
+		int countedShots = 0;
 		// In the shotgunVS and airgunVS states, only the first six shots count toward the total.
-		num2 = ((!GameControl.Instance.fsm.ActiveStateName.Equals("shotgunVS") && !GameControl.Instance.fsm.ActiveStateName.Equals("airgunVS")) ? scoreList.Count : Mathf.Clamp(scoreList.Count, 0, 6));
-		for (int i = 0; i < num2; i++)
+		countedShots = ((!GameControl.Instance.fsm.ActiveStateName.Equals("shotgunVS") && !GameControl.Instance.fsm.ActiveStateName.Equals("airgunVS")) ? scoreList.Count : Mathf.Clamp(scoreList.Count, 0, 6));
+		for (int i = 0; i < countedShots; i++)
 		{
-			num += GetProperScore(i, type);
+			total += GetProperScore(i, type);
 		}
 		// The sum is rounded to one decimal before storedScore is added. For example, 10.26 + 9.4
 		// = 19.66, which becomes 19.7.
-		num = float.Parse($"{num:0.#}");
-		return num + storedScore;
+		total = float.Parse($"{total:0.#}");
+		return total + storedScore;
 	}
 
 	public int GetPerfectShotCount()
 	{
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < scoreList.Count; i++)
 		{
 			switch (gameMode)
 			{
 			case DCGameMode.AirGun:
-				num += ((scoreList[i] >= 10.5f) ? 1 : 0);
+				count += ((scoreList[i] >= 10.5f) ? 1 : 0);
 				break;
 			case DCGameMode.ShotGun:
-				num += ((scoreList[i] >= 2f) ? 1 : 0);
+				count += ((scoreList[i] >= 2f) ? 1 : 0);
 				break;
 			case DCGameMode.AirPistol:
-				num += ((scoreList[i] >= 10.5f) ? 1 : 0);
+				count += ((scoreList[i] >= 10.5f) ? 1 : 0);
 				break;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetContinuedSpecScoreCount(int specScore)
@@ -140,7 +140,7 @@ public class ScoreboardData
 		{
 			scoreList = new List<float>();
 		}
-		int num = 0;
+		int streak = 0;
 		int result = 0;
 		for (int i = 0; i < scoreList.Count; i++)
 		{
@@ -148,15 +148,15 @@ public class ScoreboardData
 			// never matches.
 			if (specScore == GetProperScore(i))
 			{
-				num++;
-				if (num > result)
+				streak++;
+				if (streak > result)
 				{
-					result = num;
+					result = streak;
 				}
 			}
 			else
 			{
-				num = 0;
+				streak = 0;
 			}
 		}
 		return result;
@@ -168,7 +168,7 @@ public class ScoreboardData
 		{
 			scoreList = new List<float>();
 		}
-		int num = 0;
+		int count = 0;
 		for (int i = 0; i < scoreList.Count; i++)
 		{
 			if (specScore == GetProperScore(i))
@@ -180,10 +180,10 @@ public class ScoreboardData
 				{
 					scoreboardAirgun.SetMarkMissionSpec(i);
 				}
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public int GetPerfectDoubleCount()
@@ -192,17 +192,17 @@ public class ScoreboardData
 		{
 			scoreList = new List<float>();
 		}
-		int num = 0;
+		int count = 0;
 		// Shots pair as (0,1), (2,3) and so on. With 5 shots, 2 pairs are checked and the last
 		// shot is ignored.
 		for (int i = 0; i < scoreList.Count / 2; i++)
 		{
 			if (scoreList[i * 2] > 0f && scoreList[i * 2 + 1] > 0f)
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	public bool IsPerfectShot(int count)

@@ -27,17 +27,17 @@ public class SeasonData
 		{
 			return 0;
 		}
-		int num = 0;
+		int medalCount = 0;
 		// Counting stops at the first non-playable stage, so only a leading run of playable stages
 		// counts. A negative medalNum counts any finalRank above 0.
 		for (int i = 0; i < stageList.Count && stageList[i].isPlayable; i++)
 		{
 			if (stageList[i].finalRank > 0 && (medalNum < 0 || medalNum == stageList[i].finalRank))
 			{
-				num++;
+				medalCount++;
 			}
 		}
-		return num;
+		return medalCount;
 	}
 
 	public float GetTotalScore()
@@ -46,13 +46,13 @@ public class SeasonData
 		{
 			return 0f;
 		}
-		float num = 0f;
+		float totalScore = 0f;
 		// The sum also stops at the first non-playable stage.
 		for (int i = 0; i < stageList.Count && stageList[i].isPlayable; i++)
 		{
-			num += stageList[i].maxScore;
+			totalScore += stageList[i].maxScore;
 		}
-		return num;
+		return totalScore;
 	}
 
 	public static float GetTotalScore(List<SeasonData> seasonData)
@@ -61,13 +61,13 @@ public class SeasonData
 		{
 			return 0f;
 		}
-		float num = 0f;
+		float totalScore = 0f;
 		// Seasons after the first non-playable one are not added.
 		for (int i = 0; i < seasonData.Count && seasonData[i].isPlayable; i++)
 		{
-			num += seasonData[i].GetTotalScore();
+			totalScore += seasonData[i].GetTotalScore();
 		}
-		return num;
+		return totalScore;
 	}
 
 	/// <summary>

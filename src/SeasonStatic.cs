@@ -90,8 +90,8 @@ public class SeasonStatic : MonoBehaviour
     /// </summary>
     public int GetTargetScore(int stageNum)
     {
-        int i = stageNum % 10;
-        if (i == 3 || i >= 8)
+        int stageDigit = stageNum % 10;
+        if (stageDigit == 3 || stageDigit >= 8)
         {
             return 0;
         }

@@ -63,41 +63,41 @@ public class SettingData : MonoBehaviour
 	private string GetNationFlagCode()
 	{
 		// Flag code from device language; languages not listed give "undefined".
-		string text = "undefined";
+		string flagCode = "undefined";
 		switch (Application.systemLanguage)
 		{
 		case SystemLanguage.Korean:
-			text = "kor";
+			flagCode = "kor";
 			break;
 		case SystemLanguage.Japanese:
-			text = "jpn";
+			flagCode = "jpn";
 			break;
 		case SystemLanguage.Russian:
-			text = "rus";
+			flagCode = "rus";
 			break;
 		case SystemLanguage.French:
-			text = "fra";
+			flagCode = "fra";
 			break;
 		case SystemLanguage.Indonesian:
-			text = "ina";
+			flagCode = "ina";
 			break;
 		case SystemLanguage.Portuguese:
-			text = "por";
+			flagCode = "por";
 			break;
 		case SystemLanguage.German:
-			text = "ger";
+			flagCode = "ger";
 			break;
 		case SystemLanguage.ChineseSimplified:
-			text = "chn";
+			flagCode = "chn";
 			break;
 		case SystemLanguage.Italian:
-			text = "ita";
+			flagCode = "ita";
 			break;
 		case SystemLanguage.Vietnamese:
-			text = "vnm";
+			flagCode = "vnm";
 			break;
 		}
-		return text;
+		return flagCode;
 	}
 
 	/// <summary>
@@ -106,49 +106,49 @@ public class SettingData : MonoBehaviour
 	/// </summary>
 	public static string GetLanCodeAtAppStart()
 	{
-		string text = "chinese";
+		string lanCode = "chinese";
 		switch (Application.systemLanguage)
 		{
 		case SystemLanguage.English:
-			text = "english";
+			lanCode = "english";
 			break;
 		case SystemLanguage.Korean:
-			text = "korean";
+			lanCode = "korean";
 			break;
 		case SystemLanguage.Japanese:
-			text = "japanese";
+			lanCode = "japanese";
 			break;
 		case SystemLanguage.Spanish:
-			text = "spanish";
+			lanCode = "spanish";
 			break;
 		case SystemLanguage.Russian:
-			text = "russian";
+			lanCode = "russian";
 			break;
 		case SystemLanguage.French:
-			text = "french";
+			lanCode = "french";
 			break;
 		case SystemLanguage.Indonesian:
-			text = "indonesia";
+			lanCode = "indonesia";
 			break;
 		case SystemLanguage.Portuguese:
-			text = "portuguese";
+			lanCode = "portuguese";
 			break;
 		case SystemLanguage.German:
-			text = "german";
+			lanCode = "german";
 			break;
 		case SystemLanguage.Italian:
-			text = "Italy";
+			lanCode = "Italy";
 			break;
 		case SystemLanguage.Arabic:
-			text = "arabic";
+			lanCode = "arabic";
 			break;
 		case SystemLanguage.ChineseTraditional:
-			text = "chinese";
+			lanCode = "chinese";
 			break;
 		}
 		if (!PlayerPrefs.HasKey("language"))
 		{
-			return text;
+			return lanCode;
 		}
 		return PlayerPrefs.GetString("language");
 	}
@@ -250,17 +250,17 @@ public class SettingData : MonoBehaviour
 	public static void SetSequreString(string _key, string _value, byte[] _secret)
 	{
 		MD5 mD = MD5.Create();
-		byte[] array = mD.ComputeHash(System.Text.Encoding.UTF8.GetBytes(_key));
-		string @string = System.Text.Encoding.UTF8.GetString(array);
+		byte[] keyHash = mD.ComputeHash(System.Text.Encoding.UTF8.GetBytes(_key));
+		string prefsKey = System.Text.Encoding.UTF8.GetString(keyHash);
 		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(_value);
 		TripleDES tripleDES = new TripleDESCryptoServiceProvider();
 		tripleDES.Key = _secret;
 		// ECB mode with no IV: equal values give equal stored text.
 		tripleDES.Mode = CipherMode.ECB;
 		ICryptoTransform cryptoTransform = tripleDES.CreateEncryptor();
-		byte[] inArray = cryptoTransform.TransformFinalBlock(bytes, 0, bytes.Length);
-		string value = Convert.ToBase64String(inArray);
-		PlayerPrefs.SetString(@string, value);
+		byte[] encrypted = cryptoTransform.TransformFinalBlock(bytes, 0, bytes.Length);
+		string encoded = Convert.ToBase64String(encrypted);
+		PlayerPrefs.SetString(prefsKey, encoded);
 	}
 
 	/// <summary>
@@ -270,19 +270,19 @@ public class SettingData : MonoBehaviour
 	public static string GetSequreString(string _key, byte[] _secret)
 	{
 		MD5 mD = MD5.Create();
-		byte[] array = mD.ComputeHash(System.Text.Encoding.UTF8.GetBytes(_key));
-		string @string = System.Text.Encoding.UTF8.GetString(array);
-		if (!PlayerPrefs.HasKey(@string))
+		byte[] keyHash = mD.ComputeHash(System.Text.Encoding.UTF8.GetBytes(_key));
+		string prefsKey = System.Text.Encoding.UTF8.GetString(keyHash);
+		if (!PlayerPrefs.HasKey(prefsKey))
 		{
 			return string.Empty;
 		}
-		string @string2 = PlayerPrefs.GetString(@string);
-		byte[] array2 = Convert.FromBase64String(@string2);
+		string encoded = PlayerPrefs.GetString(prefsKey);
+		byte[] encrypted = Convert.FromBase64String(encoded);
 		TripleDES tripleDES = new TripleDESCryptoServiceProvider();
 		tripleDES.Key = _secret;
 		tripleDES.Mode = CipherMode.ECB;
 		ICryptoTransform cryptoTransform = tripleDES.CreateDecryptor();
-		byte[] bytes = cryptoTransform.TransformFinalBlock(array2, 0, array2.Length);
-		return System.Text.Encoding.UTF8.GetString(bytes);
+		byte[] decrypted = cryptoTransform.TransformFinalBlock(encrypted, 0, encrypted.Length);
+		return System.Text.Encoding.UTF8.GetString(decrypted);
 	}
 }

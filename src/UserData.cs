@@ -557,7 +557,7 @@ public class UserData
         }
     }
 
-    public void SetFlag(string id, int num = 1)
+    public void SetFlag(string id, int value = 1)
     {
 
         if (flag == null)
@@ -565,7 +565,7 @@ public class UserData
             flag = new Dictionary<string, ObscuredInt>();
         }
 
-        flag[ObscuredString.EncryptDecrypt(id)] = num;
+        flag[ObscuredString.EncryptDecrypt(id)] = value;
     }
     #endregion
 

@@ -6,10 +6,10 @@ public class unityPVP : MonoBehaviour {
 	void Start () {
 
         // Each Start counts one finished musket PvP game. A missing key reads as 0.
-        int NumValue = PlayerPrefs.GetInt("FinishGame_MusketsPVP_1_1_1");
-        NumValue++;
+        int count = PlayerPrefs.GetInt("FinishGame_MusketsPVP_1_1_1");
+        count++;
         UnityCallSDK.U3dCallSDKGameProgress("FinishGame_MusketsPVP_1_1_1", null, null, null, null);
-        PlayerPrefs.SetInt("FinishGame_MusketsPVP_1_1_1", NumValue);
+        PlayerPrefs.SetInt("FinishGame_MusketsPVP_1_1_1", count);
         Debug.Log("步枪");
     }
 
