@@ -17,10 +17,9 @@ public class BattleInfo
 
     public Dictionary<string, object> ToDictionary()
     {
-        Dictionary<string, object> result = new Dictionary<string, object>() {
+        return new Dictionary<string, object>() {
             {"A", teamA.ToDictionary() },
             {"B", teamB.ToDictionary() },
         };
-        return result;
     }
 }

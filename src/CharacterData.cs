@@ -95,8 +95,7 @@ public class CharacterData
         // With exclusive maxima, guns, bullets and licences get 1 to 4, scopes 1 to 7 and gloves 1
         // to 5. The "0" prefix gives ids like "scope06".
         string botlist = string.Format("aGun0{0},sGun0{1},scope0{2},glove0{3},bullet0{4},license0{5}",UnityEngine.Random.Range(1,5), UnityEngine.Random.Range(1, 5), UnityEngine.Random.Range(1, 8), UnityEngine.Random.Range(1, 6), UnityEngine.Random.Range(1, 5), UnityEngine.Random.Range(1, 5));
-        string[] result = botlist.Split(',');
-        return result;
+        return botlist.Split(',');
     }
 
     /// <summary>

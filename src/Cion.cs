@@ -10,13 +10,11 @@ public class Cion : MonoBehaviour
 		UnityCallSDK.Instance.UniversalAds("52", delegate()
 		{
 			DataClass.Instance.Clickcoin();
-			GameData gameData = DataClass.Instance.gameData;
 			UserData userData = DataClass.Instance.userData;
 			List<StageData> stageList = userData.GetSeasonData()[userData.GetRecentSeasonNum()].stageList;
 			SeasonStatic seasonStatic = SeasonStatic.GetSeasonStatic(userData.recentGameMode, userData.GetRecentSeasonNum());
 			// Shows double the season clear reward, e.g. amount 50 displays 100.
-			int num = seasonStatic.clearReward.amount * 2;
-			ResultUI.Instance.rewardText.text = num.ToString();
+			ResultUI.Instance.rewardText.text = (seasonStatic.clearReward.amount * 2).ToString();
 		});
 	}
 }

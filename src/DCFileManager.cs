@@ -437,10 +437,9 @@ public static class DCFileManager
 	
 	public static T StringToObject<T>(string str)
 	{
-		byte[] b = Convert.FromBase64String(str);
 		T returnData;
 		
-		using(MemoryStream stream = new MemoryStream(b))
+		using(MemoryStream stream = new MemoryStream(Convert.FromBase64String(str)))
 		{
 			BinaryFormatter formatter = new BinaryFormatter();
 			returnData = (T)formatter.Deserialize(stream);

@@ -591,7 +591,6 @@ public class DataClass : MonoBehaviour
     {
         isGameEnd = true;
         gameData.gameState = GameData.GameState.Result;
-        int currentStageType = userData.GetRecentStageNum() % 10;
 
         if (gameData.GetTotalScore() > gameData.currentStageData.maxScore)
         {
@@ -894,8 +893,7 @@ public class DataClass : MonoBehaviour
         {
             case 0:
                 {
-                    var teamScore = gameData.GetTotalScore();
-                    if (teamScore >= gameData.currentSeasonStatic.GetTargetScore(userData.GetRecentStageNum()))
+                    if (gameData.GetTotalScore() >= gameData.currentSeasonStatic.GetTargetScore(userData.GetRecentStageNum()))
                     {
                         return 1;
                     }

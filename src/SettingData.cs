@@ -239,8 +239,7 @@ public class SettingData : MonoBehaviour
 	public byte[] GetSecretKey(string seedKey)
 	{
 		MD5 md5 = new MD5CryptoServiceProvider();
-		byte[] result = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(seedKey));
-		return result;
+		return md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(seedKey));
 	}
 
 	/// <summary>

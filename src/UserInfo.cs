@@ -21,13 +21,11 @@ public class UserInfo {
 	/// strings.
 	/// </summary>
 	public Dictionary<string, object> ToDictionary() {
-		Dictionary<string, object> dic = new Dictionary<string, object>() {
+		return new Dictionary<string, object>() {
 			{ "userName", userName },
 			{ "avatarURL", avatarURL },
 			{ "equippedItemList", equippedItemList },
 			{ "flagCode", flagCode }
 		};
-
-		return dic;
 	}
 }

@@ -13,11 +13,9 @@ public class VSInfo {
 	}
 
 	public Dictionary<string, object> ToDictionary() {
-		Dictionary<string, object> dic = new Dictionary<string, object>() {
+		return new Dictionary<string, object>() {
 			{ "current", current },
 			{ "isReady", isReady }
 		};
-
-		return dic;
 	}
 }
