@@ -112,7 +112,7 @@ public class ADSController
 		ADSController.playCount++;
 		ADSController.showCount++;
 		// E.g. after three game ends showCount is 3 and the interstitial is tried.
-		if (ADSController.showCount >= 3)
+		if (ADSController.showCount >= DCConst.interstitialInterval)
 		{
 			AdmobHandler.Instance.ShowInterstitial(delegate(bool success)
 			{

@@ -11,7 +11,7 @@ public class AttendanceGift : MonoBehaviour
 
     void OnEnable()
     {
-        rewardText.text = string.Format("+{0}", 10);
+        rewardText.text = string.Format("+{0}", DCConst.attendanceGiftBucks);
         // The ad button is only usable when a video is already loaded at the time the panel opens.
         freeAdBtn.interactable = ADSController.IsVideoReady();
     }

@@ -198,7 +198,7 @@ public static class DCFileManager
 		try
 		{
 			Debug.Log("load original data/" + path);
-			data = DecryptAndDeserializeFromTextAsset<DCFileData>("data/" + path);
+			data = DecryptAndDeserializeFromTextAsset<DCFileData>(DCConst.resourceFileDataPath + path);
 		}
 		catch
 		{
@@ -249,7 +249,7 @@ public static class DCFileManager
 				{
 					try
 					{
-						data = DecryptAndDeserializeFromTextAsset<DCFileData>("data/" + path);
+						data = DecryptAndDeserializeFromTextAsset<DCFileData>(DCConst.resourceFileDataPath + path);
 					}
 					catch
 					{
@@ -506,7 +506,7 @@ public static class DCFileManager
 	public static void versionUpdate(string path)
 	{
 		DCFileData cacheFileData = getFileData(path);
-		DCFileData orgFileData = DecryptAndDeserializeFromTextAsset<DCFileData>("data/" + path);
+		DCFileData orgFileData = DecryptAndDeserializeFromTextAsset<DCFileData>(DCConst.resourceFileDataPath + path);
 
 		if(cacheFileData == null || orgFileData == null)
 		{

@@ -266,7 +266,7 @@ public class DataClass : MonoBehaviour
         gameData.lastGameBreakRecord = false;
         // The bonus and final games begin with 3 hearts. BonusShotCondition ends the bonus game
         // when they reach 0.
-        gameData.bonusGameHeart = 3;
+        gameData.bonusGameHeart = DCConst.bonusGameDefaultHeart;
 
         gameData.gameState = GameData.GameState.Ready;
 
@@ -282,7 +282,7 @@ public class DataClass : MonoBehaviour
 
         gameData.lastGameBreakRecord = false;
         gameData.newGoldAcquire = false;
-        gameData.bonusGameHeart = 3;
+        gameData.bonusGameHeart = DCConst.bonusGameDefaultHeart;
 
 
         gameData.gameState = GameData.GameState.Ready;

@@ -121,7 +121,7 @@ public class ScoreboardData
 			switch (gameMode)
 			{
 			case DCGameMode.AirGun:
-				count += ((scoreList[i] >= 10.5f) ? 1 : 0);
+				count += ((scoreList[i] >= DCConst.airRiflePerfectShot) ? 1 : 0);
 				break;
 			case DCGameMode.ShotGun:
 				count += ((scoreList[i] >= 2f) ? 1 : 0);
@@ -213,7 +213,7 @@ public class ScoreboardData
 		}
 		return gameMode switch
 		{
-			DCGameMode.AirGun => scoreList[count] >= 10.5f, 
+			DCGameMode.AirGun => scoreList[count] >= DCConst.airRiflePerfectShot, 
 			DCGameMode.ShotGun => scoreList[count] >= 2f, 
 			DCGameMode.AirPistol => scoreList[count] >= 10.5f, 
 			_ => false, 
