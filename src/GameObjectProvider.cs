@@ -64,12 +64,11 @@ public class GameObjectProvider : MonoBehaviour
 	/// </summary>
 	private void GrabObjectFromAnchor()
 	{
-		Transform[] array = grabAnchor;
-		foreach (Transform transform in array)
+		foreach (Transform anchor in grabAnchor)
 		{
-			foreach (Transform transform2 in transform)
+			foreach (Transform child in anchor)
 			{
-				InsertObject(transform2.gameObject);
+				InsertObject(child.gameObject);
 			}
 		}
 	}
@@ -83,8 +82,7 @@ public class GameObjectProvider : MonoBehaviour
 	{
 		if (objs != null)
 		{
-			GameObject[] array = objs;
-			foreach (GameObject obj in array)
+			foreach (GameObject obj in objs)
 			{
 				InsertObject(obj);
 			}
@@ -114,12 +112,7 @@ public class GameObjectProvider : MonoBehaviour
 			}
 			GameObject result = objectStock[oType][objectStockReadPoint[oType]];
 			// Post-increments the read point for this name.
-			Dictionary<string, int> dictionary;
-			Dictionary<string, int> dictionary2 = (dictionary = objectStockReadPoint);
-			string key;
-			string key2 = (key = oType);
-			int value = dictionary[key];
-			dictionary2[key2] = value + 1;
+			objectStockReadPoint[oType]++;
 			return result;
 		}
 		return null;
@@ -207,8 +200,7 @@ public class GameObjectProvider : MonoBehaviour
 
 	private void PreparedFsmToStock()
 	{
-		PlayMakerFSM[] array = preparedFSM;
-		foreach (PlayMakerFSM fsm in array)
+		foreach (PlayMakerFSM fsm in preparedFSM)
 		{
 			InsertFSM(fsm);
 		}
@@ -334,10 +326,9 @@ public class GameObjectProvider : MonoBehaviour
 			{
 				continue;
 			}
-			Transform transform = item.transform;
-			foreach (Transform item2 in transform)
+			foreach (Transform child in item.transform)
 			{
-				StartupObject(item2.gameObject);
+				StartupObject(child.gameObject);
 			}
 		}
 	}
@@ -400,10 +391,9 @@ public class GameObjectProvider : MonoBehaviour
 			{
 				continue;
 			}
-			Transform transform = item.transform;
-			foreach (Transform item2 in transform)
+			foreach (Transform child in item.transform)
 			{
-				QuitObject(item2.gameObject);
+				QuitObject(child.gameObject);
 			}
 		}
 	}
@@ -440,11 +430,11 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			objectStock = new Dictionary<string, List<GameObject>>();
 		}
-		string[] array = new string[objectStock.Keys.Count];
-		objectStock.Keys.CopyTo(array, 0);
-		foreach (string text in array)
+		string[] keys = new string[objectStock.Keys.Count];
+		objectStock.Keys.CopyTo(keys, 0);
+		foreach (string key in keys)
 		{
-			foreach (GameObject item in objectStock[text])
+			foreach (GameObject item in objectStock[key])
 			{
 				if (item != null && item.activeSelf && !(item.tag == "GOPExcept"))
 				{
@@ -463,9 +453,9 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			objectStock = new Dictionary<string, List<GameObject>>();
 		}
-		string[] array = new string[objectStock.Keys.Count];
-		objectStock.Keys.CopyTo(array, 0);
-		foreach (string key in array)
+		string[] keys = new string[objectStock.Keys.Count];
+		objectStock.Keys.CopyTo(keys, 0);
+		foreach (string key in keys)
 		{
 			if (DCUtility.getIndexOfArray(exceptObjct, key) >= 0)
 			{
@@ -562,11 +552,11 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			objectStock = new Dictionary<string, List<GameObject>>();
 		}
-		string[] array = new string[objectStock.Keys.Count];
-		objectStock.Keys.CopyTo(array, 0);
-		foreach (string text in array)
+		string[] keys = new string[objectStock.Keys.Count];
+		objectStock.Keys.CopyTo(keys, 0);
+		foreach (string key in keys)
 		{
-			foreach (GameObject item in objectStock[text])
+			foreach (GameObject item in objectStock[key])
 			{
 				if (item != null && item.activeSelf)
 				{
@@ -582,9 +572,9 @@ public class GameObjectProvider : MonoBehaviour
 		{
 			objectStock = new Dictionary<string, List<GameObject>>();
 		}
-		string[] array = new string[objectStock.Keys.Count];
-		objectStock.Keys.CopyTo(array, 0);
-		foreach (string key in array)
+		string[] keys = new string[objectStock.Keys.Count];
+		objectStock.Keys.CopyTo(keys, 0);
+		foreach (string key in keys)
 		{
 			if (DCUtility.getIndexOfArray(exceptObjct, key) >= 0)
 			{
