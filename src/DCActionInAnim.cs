@@ -38,7 +38,7 @@ public class DCActionInAnim : MonoBehaviour
 	public void PrefabPop(int num){
 		// Out-of-range or negative indexes are ignored, so a bad event argument does nothing.
 		if(prefabObj!=null&&num>=0&&num<prefabObj.Length){
-			GameObject obj=(GameObject)GameObject.Instantiate(prefabObj[num]);
+			GameObject obj=GameObject.Instantiate(prefabObj[num]);
 			obj.transform.position=transform.position;
 		}
 	}

@@ -210,7 +210,7 @@ public class DCResourceProvider : MonoBehaviour
 	{
 		if(obj != null)
 		{
-			GameObject tempObj = (GameObject)GameObject.Instantiate(obj);
+			GameObject tempObj = GameObject.Instantiate(obj);
 			
 			if(parentObject != null)
 			{
@@ -242,7 +242,7 @@ public class DCResourceProvider : MonoBehaviour
 	{
 		if(obj != null)
 		{
-			GameObject tempObj = (GameObject)GameObject.Instantiate(obj, pos, rot);
+			GameObject tempObj = GameObject.Instantiate(obj, pos, rot);
 			
 			if(parentObject != null)
 			{

@@ -13,7 +13,7 @@ public class DeleteAndCreateInSameFrame : MonoBehaviour
 
 	private IEnumerator DoIt() {
 		while (true) {
-			SpawnPool pool = Instantiate(poolPrefab) as SpawnPool;
+			SpawnPool pool = Instantiate(poolPrefab);
 			yield return new WaitForSeconds(2f);
 			PoolManager.Pools.Destroy(pool.poolName);
 

@@ -15,7 +15,7 @@ public class ScopeAimTime : MonoBehaviour
 
 	private void OnEnable ()
 	{
-		if ((bool)targetTrackingObj) {
+		if (targetTrackingObj) {
 			targetTrackingObj.SetActive (isAim);
 		}
 		infoTab.TabSelect (0);
@@ -27,7 +27,7 @@ public class ScopeAimTime : MonoBehaviour
 			return;
 		this.gaugeTime -= Time.deltaTime;
 		// TimeOver fires the shot and clears isAim, so it runs only once per aim.
-		if ((double)this.gaugeTime <= 0.0)
+		if (this.gaugeTime <= 0f)
 			this.TimeOver ();
 		float num = this.gaugeTime / this.gaugeFullTime;
 		// Each 5 seconds left fill a quarter circle. With 6.5 s left the fill is 0.325, and it
@@ -57,7 +57,7 @@ public class ScopeAimTime : MonoBehaviour
 		this.gaugeTime = 5f * time * sumTime;
 		this.gaugeFullTime = this.gaugeTime;
 		this.gauge.fillAmt = this.gaugeFullTime / 5f * 0.25f;
-		if ((UnityEngine.Object)this.fullGaugeBack != (UnityEngine.Object)null)
+		if (this.fullGaugeBack != null)
 			this.fullGaugeBack.fillAmt = this.gauge.fillAmt;
 		// The pin turns -90 degrees per 5 seconds, matching the quarter-circle fill.
 		this.fullGaugePin.localEulerAngles = new Vector3 (0.0f, 0.0f, this.gaugeFullTime / 5f * -90f);
@@ -69,7 +69,7 @@ public class ScopeAimTime : MonoBehaviour
 	{
 		this.StopAllCoroutines ();
 		this.isAim = false;
-		if ((bool)targetTrackingObj) {
+		if (targetTrackingObj) {
 			targetTrackingObj.SetActive (isAim);
 		}
 	}
@@ -80,7 +80,7 @@ public class ScopeAimTime : MonoBehaviour
 		this.StopAllCoroutines ();
 		this.gaugeTime = 0.0f;
 		this.isAim = false;
-		if ((bool)targetTrackingObj) {
+		if (targetTrackingObj) {
 			targetTrackingObj.SetActive (isAim);
 		}
 		SubGameControl.Instance.GameFire ();
@@ -92,9 +92,9 @@ public class ScopeAimTime : MonoBehaviour
 	/// </summary>
 	private IEnumerator DelayOnTarget ()
 	{
-		yield return (object)new WaitForSeconds (1f);
+		yield return new WaitForSeconds (1f);
 
-		if ((bool)this.targetTrackingObj) {
+		if (this.targetTrackingObj) {
 			this.targetTrackingObj.SetActive (this.isAim);
 		}
 	}

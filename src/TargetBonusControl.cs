@@ -188,7 +188,7 @@ public class TargetBonusControl : MonoBehaviour {
 		iTween.Stop (rotAnimAnchor.gameObject);
 		iTween.Stop (yAnimAnchor.gameObject);
 
-		GameObject brokePtc = (GameObject)Instantiate (explodeFXPrefab);
+		GameObject brokePtc = Instantiate (explodeFXPrefab);
 		brokePtc.transform.position = targetAnchor.position;
 		brokePtc.transform.rotation = targetAnchor.rotation;
 		brokePtc.transform.localScale = targetAnchor.lossyScale;

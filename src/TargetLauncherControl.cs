@@ -69,7 +69,7 @@ public class TargetLauncherControl : MonoBehaviour {
 		// Random.Range with ints excludes maxPos, so the height offset runs from 0 to maxPos-1.
 		int pos = Random.Range (minPos, maxPos);
 
-		Transform clay = (Transform)Instantiate (clayPref);
+		Transform clay = Instantiate (clayPref);
 		clay.position = padObj [count].position;
 
 		Vector3 newPos = new Vector3 (clay.position.x, clay.position.y + pos, clay.position.z);
