@@ -58,17 +58,17 @@ public class DCMatChangeAnimation : MonoBehaviour
         if (isStart == false)
             return;
         // 끝났을때
-        float tmpTime = Time.time - startTime;
+        float elapsed = Time.time - startTime;
 
         // After duration the run ends with the default materials back.
-        if (tmpTime > duration)
+        if (elapsed > duration)
         {
             DefaultMat();
             isStart = false;
             return;
         }
 
-        if (animatCurve.Evaluate(tmpTime) >= 1)
+        if (animatCurve.Evaluate(elapsed) >= 1)
         {
             for (int i = 0; i < renderObject.Length; i++)
             {

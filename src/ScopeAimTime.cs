@@ -29,11 +29,11 @@ public class ScopeAimTime : MonoBehaviour
 		// TimeOver fires the shot and clears isAim, so it runs only once per aim.
 		if (this.gaugeTime <= 0f)
 			this.TimeOver ();
-		float num = this.gaugeTime / this.gaugeFullTime;
+		float leftRatio = this.gaugeTime / this.gaugeFullTime;
 		// Each 5 seconds left fill a quarter circle. With 6.5 s left the fill is 0.325, and it
 		// falls to 0.
-		this.gauge.fillAmt = num * (this.gaugeFullTime / 5f) * 0.25f;
-		this.gauge.colorAmt = 1f - num;
+		this.gauge.fillAmt = leftRatio * (this.gaugeFullTime / 5f) * 0.25f;
+		this.gauge.colorAmt = 1f - leftRatio;
 	}
 
 	public void StartAim ()

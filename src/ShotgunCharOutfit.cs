@@ -28,10 +28,10 @@ public class ShotgunCharOutfit : CharOutfit
 
 		if (!string.IsNullOrEmpty(gunName))
 		{
-			var guttPrefab = Resources.Load<GameObject>(ItemStatic.dict[gunName].playablePrefabPath);
-            gunBodyPoint.FillObject(guttPrefab);
-            guttPrefab = Resources.Load<GameObject>(ItemStatic.dict[gunName].playablePrefab2Path);
-            firePoint = gunBarrelPoint.FillObject(guttPrefab).Find("firePoint");
+			var gunPrefab = Resources.Load<GameObject>(ItemStatic.dict[gunName].playablePrefabPath);
+            gunBodyPoint.FillObject(gunPrefab);
+            gunPrefab = Resources.Load<GameObject>(ItemStatic.dict[gunName].playablePrefab2Path);
+            firePoint = gunBarrelPoint.FillObject(gunPrefab).Find("firePoint");
 		}
 
         // The same bullet prefab fills four points: two in the gun and two placed beside it.

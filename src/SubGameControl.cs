@@ -34,8 +34,8 @@ public class SubGameControl : MonoBehaviour {
 				Localization.Get ("noConnect"),
 				Localization.Get ("ok"), 
 				null, 
-				delegate(int num) {
-					if(num == 1) {
+				delegate(int selectOption) {
+					if(selectOption == 1) {
 						GameControl.Instance.fsm.SendEvent("EXIT_GAME");		
 					}
 				},
@@ -65,14 +65,14 @@ public class SubGameControl : MonoBehaviour {
 			return;
 		}
 
-		GameObject go = GameObjectProvider.Instance.GetObject("gamePause");
-		if(go != null) {
+		GameObject pauseObj = GameObjectProvider.Instance.GetObject("gamePause");
+		if(pauseObj != null) {
 			// With toggle, a visible pause screen is closed. Otherwise it is started, even if
 			// already active.
-			if(go.activeSelf && toggle) {
-				GameObjectProvider.Instance.QuitObject(go);
+			if(pauseObj.activeSelf && toggle) {
+				GameObjectProvider.Instance.QuitObject(pauseObj);
 			} else {
-				GameObjectProvider.Instance.StartupObject(go);
+				GameObjectProvider.Instance.StartupObject(pauseObj);
 			}
 		}
 	}
@@ -272,11 +272,11 @@ public class SubGameControl : MonoBehaviour {
 			// Air gun and air pistol treat 10.5 or more as a perfect shot. For shotgun, 2 means a
 			// direct ray hit.
 			if(score >= 10.5f) {
-				GameObject obj = GameObjectProvider.Instance.GetObject("perfectShot");
-				if(obj != null) {
+				GameObject perfectShot = GameObjectProvider.Instance.GetObject("perfectShot");
+				if(perfectShot != null) {
 					// Toggling off then on restarts the effect even while it is still showing.
-					obj.SetActive(false);
-					obj.SetActive(true);
+					perfectShot.SetActive(false);
+					perfectShot.SetActive(true);
 				}
 			}
 
@@ -286,10 +286,10 @@ public class SubGameControl : MonoBehaviour {
 			AnimationChar1st("shot");
 
 			if(score >= 2f) {
-				GameObject obj = GameObjectProvider.Instance.GetObject("perfectShot");
-				if(obj != null) {
-					obj.SetActive(false);
-					obj.SetActive(true);
+				GameObject perfectShot = GameObjectProvider.Instance.GetObject("perfectShot");
+				if(perfectShot != null) {
+					perfectShot.SetActive(false);
+					perfectShot.SetActive(true);
 				}
 			}
 
@@ -304,10 +304,10 @@ public class SubGameControl : MonoBehaviour {
 			AnimationChar1st("shot");
 
 			if(score >= 10.5f) {
-				GameObject obj = GameObjectProvider.Instance.GetObject("perfectShot");
-				if(obj != null) {
-					obj.SetActive(false);
-					obj.SetActive(true);
+				GameObject perfectShot = GameObjectProvider.Instance.GetObject("perfectShot");
+				if(perfectShot != null) {
+					perfectShot.SetActive(false);
+					perfectShot.SetActive(true);
 				}
 			}
 

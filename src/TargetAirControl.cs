@@ -195,15 +195,15 @@ public class TargetAirControl : MonoBehaviour {
 			if (xMoveAnchor.localPosition.x < xAnimTarget) {
 				// Progress across the full swing feeds the ease curve, so the speed shape is set
 				// by easeCurve rather than fixed.
-				var result = Mathf.InverseLerp(xAnimTarget, 0 - xAnimTarget, xMoveAnchor.localPosition.x);
-				xMoveAnchor.localPosition = new Vector3(xMoveAnchor.localPosition.x + (xSpeed * Time.deltaTime * easeCurve.Evaluate(result)), 0, 0);
+				var progress = Mathf.InverseLerp(xAnimTarget, 0 - xAnimTarget, xMoveAnchor.localPosition.x);
+				xMoveAnchor.localPosition = new Vector3(xMoveAnchor.localPosition.x + (xSpeed * Time.deltaTime * easeCurve.Evaluate(progress)), 0, 0);
 				if(xMoveAnchor.localPosition.x >= xAnimTarget){
 					// Flipping the sign bounces the target between -xAnimOffset and +xAnimOffset.
 					xAnimTarget = 0 - xAnimTarget;
 				}
 			} else if(xMoveAnchor.localPosition.x > xAnimTarget){
-				var result = Mathf.InverseLerp(xAnimTarget, 0 - xAnimTarget, xMoveAnchor.localPosition.x);
-				xMoveAnchor.localPosition = new Vector3(xMoveAnchor.localPosition.x - (xSpeed * Time.deltaTime * easeCurve.Evaluate(result)), 0, 0);
+				var progress = Mathf.InverseLerp(xAnimTarget, 0 - xAnimTarget, xMoveAnchor.localPosition.x);
+				xMoveAnchor.localPosition = new Vector3(xMoveAnchor.localPosition.x - (xSpeed * Time.deltaTime * easeCurve.Evaluate(progress)), 0, 0);
 				if(xMoveAnchor.localPosition.x <= xAnimTarget){
 					xAnimTarget = 0 - xAnimTarget;
 				}
@@ -212,14 +212,14 @@ public class TargetAirControl : MonoBehaviour {
 
 		if(isYMoveAnim){
 			if (yMoveAnchor.localPosition.y < yAnimTarget) {
-				var result = Mathf.InverseLerp(yStandardPos, yAnimOffsetBottom, yMoveAnchor.localPosition.y);
-				yMoveAnchor.localPosition = new Vector3(0, yMoveAnchor.localPosition.y + (ySpeed * Time.deltaTime * easeCurve.Evaluate(result)), 0);
+				var progress = Mathf.InverseLerp(yStandardPos, yAnimOffsetBottom, yMoveAnchor.localPosition.y);
+				yMoveAnchor.localPosition = new Vector3(0, yMoveAnchor.localPosition.y + (ySpeed * Time.deltaTime * easeCurve.Evaluate(progress)), 0);
 				if(yMoveAnchor.localPosition.y >= yAnimTarget){
 					yAnimTarget = yAnimOffsetBottom;
 				}
 			} else if(yMoveAnchor.localPosition.y > yAnimTarget){
-				var result = Mathf.InverseLerp(yStandardPos, yAnimOffsetBottom, yMoveAnchor.localPosition.y);
-				yMoveAnchor.localPosition = new Vector3(0, yMoveAnchor.localPosition.y - (ySpeed * Time.deltaTime * easeCurve.Evaluate(result)), 0);
+				var progress = Mathf.InverseLerp(yStandardPos, yAnimOffsetBottom, yMoveAnchor.localPosition.y);
+				yMoveAnchor.localPosition = new Vector3(0, yMoveAnchor.localPosition.y - (ySpeed * Time.deltaTime * easeCurve.Evaluate(progress)), 0);
 				if(yMoveAnchor.localPosition.y <= yAnimTarget){
 					yAnimTarget = yStandardPos;
 				}

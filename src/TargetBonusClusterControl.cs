@@ -70,7 +70,7 @@ public class TargetBonusClusterControl : MonoBehaviour {
 		isPlay = false;
 	}
 
-	private void PopTarget(int num)
+	private void PopTarget(int count)
 	{
 		hideTargetList.Clear();
 
@@ -82,12 +82,12 @@ public class TargetBonusClusterControl : MonoBehaviour {
 
 		System.Random rand = new System.Random();
 
-		// Shuffles the hidden targets so the popped one is random; num larger than the count
+		// Shuffles the hidden targets so the popped one is random; a count larger than the list
 		// starts them all.
 		hideTargetList = hideTargetList.OrderBy(item => rand.Next()).ToList();
 
 		for (int i = 0; i < hideTargetList.Count; i++) {
-			if (i < num) {
+			if (i < count) {
 				hideTargetList [i].fsm.SendEvent ("START");
 			}
 		}
@@ -95,15 +95,15 @@ public class TargetBonusClusterControl : MonoBehaviour {
 
 	private int GetActiveSize ()
 	{
-		int num = 0;
+		int activeCount = 0;
 
 		for (int i = 0; i < targetBonus.Length; i++) {
 			if (targetBonus [i].IsActiveTarget () == true) {
-				num++;			
+				activeCount++;			
 			}
 		}
 
-		return num;
+		return activeCount;
 	}
 
 	void Update()

@@ -64,23 +64,23 @@ public class TargetLauncherControl : MonoBehaviour {
 		Fire (dir, 1);
 	}
 
-	private void Fire (int count, int id)
+	private void Fire (int padIndex, int id)
 	{
 		// Random.Range with ints excludes maxPos, so the height offset runs from 0 to maxPos-1.
 		int pos = Random.Range (minPos, maxPos);
 
 		Transform clay = Instantiate (clayPref);
-		clay.position = padObj [count].position;
+		clay.position = padObj [padIndex].position;
 
 		Vector3 newPos = new Vector3 (clay.position.x, clay.position.y + pos, clay.position.z);
 		clay.position = newPos;
-		Quaternion rot = padObj [count].rotation;
+		Quaternion rot = padObj [padIndex].rotation;
 		rot.eulerAngles = new Vector3(0, rot.eulerAngles.y, 0);
 		clay.rotation = rot;
 
 		if (pos < 3) {
 			// Low launches keep the pad's tilt on the visual anchor.
-			clay.Find("anchor").rotation = padObj[count].rotation;
+			clay.Find("anchor").rotation = padObj[padIndex].rotation;
 		}
 
 		// Higher launch points get less upward speed, e.g. pos 2 gives 9.

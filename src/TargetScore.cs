@@ -45,8 +45,8 @@ public class TargetScore : MonoBehaviour {
 		Vector2 percentPos = (pos - scoreObjs [0].position) / socreDistances;
 
 		DataClass.Instance.gameData.airGunTargetPosition.Add (percentPos);
-		float hitPercent = Vector2.Distance(pos, scoreObjs [0].position);
-		int percentScore = (int)(hitPercent / socreDistances * 100);
+		float hitDistance = Vector2.Distance(pos, scoreObjs [0].position);
+		int percentScore = (int)(hitDistance / socreDistances * 100);
 
 		// Every 10% of ring distance from the centre costs one point, e.g. 23% gives 11 - 2.0 =
 		// 9.0, capped at 10.9.
