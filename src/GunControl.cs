@@ -42,8 +42,8 @@ public class GunControl : MonoBehaviour {
 
 	float index1;
 	float index2;
-	Vector2 indexVec1;
-	Vector2 indexVec2;
+	Vector2 dragOffset;
+	Vector2 aimTargetPos;
 
 
     float camSpeed;    
@@ -125,10 +125,10 @@ public class GunControl : MonoBehaviour {
 
 				// The crosshair target is its position at touch start plus the scaled drag; the
 				// Lerp eases toward it at about 10 per second.
-				indexVec1 = ( gunDragPos - gunFirstPos ) * shotgunSpeed * SettingData.Instance.sensitive;
-				indexVec2 = gunSecondPos + indexVec1;
+				dragOffset = ( gunDragPos - gunFirstPos ) * shotgunSpeed * SettingData.Instance.sensitive;
+				aimTargetPos = gunSecondPos + dragOffset;
 
-				circleAimPoint.anchor.anchoredPosition = Vector2.Lerp (circleAimPoint.anchor.anchoredPosition , indexVec2 , 10f*Time.deltaTime);
+				circleAimPoint.anchor.anchoredPosition = Vector2.Lerp (circleAimPoint.anchor.anchoredPosition , aimTargetPos , 10f*Time.deltaTime);
 
 				circleAimPoint.anchor.anchoredPosition += gunBreath * breathRank;
 
@@ -160,10 +160,10 @@ public class GunControl : MonoBehaviour {
 			if (isMove) {
 				reloadTime += Time.deltaTime;
 				gunBreath = new Vector2 (0, 3f*Mathf.Cos (2f*reloadTime));
-				indexVec1 = ( gunDragPos - gunFirstPos ) * shotgunSpeed * SettingData.Instance.sensitive;
-				indexVec2 = gunSecondPos + indexVec1;
+				dragOffset = ( gunDragPos - gunFirstPos ) * shotgunSpeed * SettingData.Instance.sensitive;
+				aimTargetPos = gunSecondPos + dragOffset;
 
-				circleAimPoint.anchor.anchoredPosition = Vector2.Lerp (circleAimPoint.anchor.anchoredPosition , indexVec2 , 10f*Time.deltaTime);
+				circleAimPoint.anchor.anchoredPosition = Vector2.Lerp (circleAimPoint.anchor.anchoredPosition , aimTargetPos , 10f*Time.deltaTime);
 
 				circleAimPoint.anchor.anchoredPosition += gunBreath * breathRank;
 
@@ -181,10 +181,10 @@ public class GunControl : MonoBehaviour {
 
 
             if (isMove) {
-				indexVec1 = ( gunDragPos - gunFirstPos ) * shotgunSpeed * SettingData.Instance.sensitive;
-				indexVec2 = gunSecondPos + indexVec1;
+				dragOffset = ( gunDragPos - gunFirstPos ) * shotgunSpeed * SettingData.Instance.sensitive;
+				aimTargetPos = gunSecondPos + dragOffset;
 
-				circleAimPoint.anchor.anchoredPosition = Vector2.Lerp (circleAimPoint.anchor.anchoredPosition , indexVec2 , 10f*Time.deltaTime);
+				circleAimPoint.anchor.anchoredPosition = Vector2.Lerp (circleAimPoint.anchor.anchoredPosition , aimTargetPos , 10f*Time.deltaTime);
 
 				Vector2 currentPos = circleAimPoint.anchor.anchoredPosition;	
 				ChangePosition (ref currentPos);
