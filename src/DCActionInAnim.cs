@@ -35,15 +35,15 @@ public class DCActionInAnim : MonoBehaviour
 	public void SoundPop(string sound){
 		DCUtility.soundPopAtOrigin(sound);
 	}
-	public void PrefabPop(int num){
+	public void PrefabPop(int index){
 		// Out-of-range or negative indexes are ignored, so a bad event argument does nothing.
-		if(prefabObj!=null&&num>=0&&num<prefabObj.Length){
-			GameObject obj=GameObject.Instantiate(prefabObj[num]);
+		if(prefabObj!=null&&index>=0&&index<prefabObj.Length){
+			GameObject obj=GameObject.Instantiate(prefabObj[index]);
 			obj.transform.position=transform.position;
 		}
 	}
-	public void PrefabSpawn(int num){
-		if(prefabObj!=null&&num>=0&&num<prefabObj.Length){
+	public void PrefabSpawn(int index){
+		if(prefabObj!=null&&index>=0&&index<prefabObj.Length){
 			// Creates the pool on first use, so no pool needs to exist in the scene beforehand.
 			if(!PoolManager.Pools.ContainsKey(poolName)){
 			    PoolManager.Pools.Create(poolName);
@@ -53,9 +53,9 @@ public class DCActionInAnim : MonoBehaviour
 			// With an anchor tag, the spawned object is parented under the first object carrying
 			// that tag.
 			if(string.IsNullOrEmpty(spawnAnchorTag))
-				tr=PoolManager.Pools[poolName].Spawn(prefabObj[num]);
+				tr=PoolManager.Pools[poolName].Spawn(prefabObj[index]);
 			else
-				tr=PoolManager.Pools[poolName].Spawn(prefabObj[num],GameObject.FindGameObjectWithTag(spawnAnchorTag).transform);
+				tr=PoolManager.Pools[poolName].Spawn(prefabObj[index],GameObject.FindGameObjectWithTag(spawnAnchorTag).transform);
 			// Scale, active state and position are reset after spawning because a reused pooled
 			// instance keeps whatever it had when it was despawned.
 			tr.localScale=Vector3.one;
@@ -66,24 +66,24 @@ public class DCActionInAnim : MonoBehaviour
 	public void DespawnThisObj(){
 		PoolManagerUtility.Despawn(poolName,transform);
 	}
-	public void playAnimOfObject(int num){
+	public void playAnimOfObject(int index){
 		// Only the upper bound is checked here; the index must not be negative.
-		if(objAnim!=null&&num<objAnim.Length){
-			objAnim[num].play();
+		if(objAnim!=null&&index<objAnim.Length){
+			objAnim[index].play();
 		}
 	}
-	public void particlePlay(int num){
-		if(particleObj!=null&&num<particleObj.Length){
-			particleObj[num].Play();
+	public void particlePlay(int index){
+		if(particleObj!=null&&index<particleObj.Length){
+			particleObj[index].Play();
 		}
 	}
 	
-	public void particleStop(int num){
-		if(particleObj!=null&&num<particleObj.Length){
-			particleObj[num].Stop();
+	public void particleStop(int index){
+		if(particleObj!=null&&index<particleObj.Length){
+			particleObj[index].Stop();
 			// Clear removes particles already emitted, so the effect vanishes at once instead of
 			// dying out.
-			particleObj[num].Clear();
+			particleObj[index].Clear();
 		}
 	}
 	

@@ -29,11 +29,11 @@ public class DCFragmentMatSwitch : MonoBehaviour {
 		}
 	}
 
-	public void ReplaceMat(int num)
+	public void ReplaceMat(int index)
 	{
 		foreach(Transform tr in matAnchor)
 		{
-			tr.GetComponent<Renderer>().material = replaceMat[num];
+			tr.GetComponent<Renderer>().material = replaceMat[index];
 		}
 	}
 

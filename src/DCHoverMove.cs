@@ -88,11 +88,11 @@ public class DCHoverMove : MonoBehaviour
             return tmpY;
         }
 
-        Vector3[] GetLoopPath(int num)
+        Vector3[] GetLoopPath(int pointCount)
         {
-            Vector3[] ret = new Vector3[num];
+            Vector3[] ret = new Vector3[pointCount];
 
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < pointCount; i++)
             {
                 // Disabled axes stay at the rest value; enabled ones get a fresh offset in
                 // [-range, range] per point.

@@ -27,11 +27,11 @@ public class DCHoverMoveRect : MonoBehaviour
         MoveAnim();
     }
 
-    Vector3[] GetLoopPath(int num)
+    Vector3[] GetLoopPath(int pointCount)
     {
-        Vector3[] ret = new Vector3[num];
+        Vector3[] ret = new Vector3[pointCount];
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < pointCount; i++)
         {
             // Unlike DCHoverMove, Y has no upper or lower limit here.
             ret[i] = initPos + new Vector3(x == false ? 0 : Random.Range(-range, range),
