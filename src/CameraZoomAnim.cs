@@ -10,7 +10,7 @@ public class CameraZoomAnim : MonoBehaviour
 	/// </summary>
 	private int zoomType;
 	private Quaternion point;
-	public float zoomValue = 3.5f;
+	public float zoomValue = DCConst.defaultAirPistolView;
 	private float speed = 10f;
 
 	private float boostRat=0;//부스트 배율
@@ -63,7 +63,7 @@ public class CameraZoomAnim : MonoBehaviour
 
         // Each side narrows the FOV. For example, an item option of 0.5 gives itemRat 1.0, boost
         // level 2 gives 1.2, and the FOV becomes 3.5 - 1.0 - 1.2 = 1.3.
-        zoomValue = 3.5f - itemRat - boostRat;
+        zoomValue = DCConst.defaultAirPistolView - itemRat - boostRat;
 		zoomType = 1;
 	}
 

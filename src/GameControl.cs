@@ -176,7 +176,7 @@ public class GameControl : MonoBehaviour {
 		if (DataClass.Instance.CheckDayPass ())
 		{
 			// Grants 10 bucks each time a day has passed.
-			DataClass.Instance.userData.Bucks += 10;
+			DataClass.Instance.userData.Bucks += DCConst.attendanceGiftBucks;
 			DCResourceProvider.InstancePrefab ("attendanceGift", null, "UIAnchor");
 		}
 	}

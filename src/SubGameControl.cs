@@ -271,7 +271,7 @@ public class SubGameControl : MonoBehaviour {
 
 			// Air gun and air pistol treat 10.5 or more as a perfect shot. For shotgun, 2 means a
 			// direct ray hit.
-			if(score >= 10.5f) {
+			if(score >= DCConst.airRiflePerfectShot) {
 				GameObject perfectShot = GameObjectProvider.Instance.GetObject("perfectShot");
 				if(perfectShot != null) {
 					// Toggling off then on restarts the effect even while it is still showing.
