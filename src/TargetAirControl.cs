@@ -129,10 +129,10 @@ public class TargetAirControl : MonoBehaviour {
 	{
 		// The last digit of stageNum picks the movement pattern (2 vertical, 5 horizontal, 7 both)
 		// and the tens digit the speed tier; other digits keep the previous flags.
-		int stageNum = DataClass.Instance.gameData.currentStageData.stageNum % 10;
+		int movePattern = DataClass.Instance.gameData.currentStageData.stageNum % 10;
 		int level = DataClass.Instance.gameData.currentStageData.stageNum / 10;
 
-		switch(stageNum){
+		switch(movePattern){
 			case 2:
 				isMoveAnim = false;
 				isYMoveAnim = true;

@@ -145,16 +145,16 @@ public static class TransformExtension
         // Heading is measured from up. It is positive when the target lies to the left: directly
         // left gives 90, directly right -90. Straight up gives 0 and straight down -180, because
         // exactly 90 from left takes the negative branch.
-        Vector3 myLoc = target.position - t.position;
-        float angleTarget = Vector3.Angle(Vector3.left, myLoc);
+        Vector3 toTarget = target.position - t.position;
+        float angleTarget = Vector3.Angle(Vector3.left, toTarget);
 
         if(angleTarget < 90f)
         {
-            return Vector3.Angle(Vector3.up, myLoc);
+            return Vector3.Angle(Vector3.up, toTarget);
         }
         else
         {
-            return -Vector3.Angle(Vector3.up, myLoc);
+            return -Vector3.Angle(Vector3.up, toTarget);
         }
     }
 
@@ -163,16 +163,16 @@ public static class TransformExtension
     /// </summary>
     public static float AngleToPoint2D(this Transform t, Vector3 targetPos)
     {
-        Vector3 myLoc = targetPos - t.position;
-        float angleTarget = Vector3.Angle(Vector3.left, myLoc);
+        Vector3 toTarget = targetPos - t.position;
+        float angleTarget = Vector3.Angle(Vector3.left, toTarget);
 
         if (angleTarget < 90f)
         {
-            return Vector3.Angle(Vector3.up, myLoc);
+            return Vector3.Angle(Vector3.up, toTarget);
         }
         else
         {
-            return -Vector3.Angle(Vector3.up, myLoc);
+            return -Vector3.Angle(Vector3.up, toTarget);
         }
     }
 }
