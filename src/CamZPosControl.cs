@@ -27,8 +27,8 @@ public class CamZPosControl : MonoBehaviour
 		// Takes the larger of the reference height and the height needed to keep the reference
 		// width at the current aspect. For example, on a 1080x1920 screen 768 / 1080 * 1920 ≈
 		// 1365.3 beats 1360.
-		float highWidth = Mathf.Max (defaultScreenSize.y, defaultScreenSize.x / Screen.width * Screen.height);
-		myTrans.localPosition = new Vector3 (0,0,(-highWidth/2) * Mathf.Tan(Mathf.Deg2Rad * cam.fieldOfView));
+		float fitHeight = Mathf.Max (defaultScreenSize.y, defaultScreenSize.x / Screen.width * Screen.height);
+		myTrans.localPosition = new Vector3 (0,0,(-fitHeight/2) * Mathf.Tan(Mathf.Deg2Rad * cam.fieldOfView));
 	}
 
 	void Update()
