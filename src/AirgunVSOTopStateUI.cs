@@ -67,12 +67,12 @@ public class AirgunVSOTopStateUI : MonoBehaviour
 		}
 		this.lastPlayerScore = score;
 		// A random whole degree from 0 to 359, turned into radians.
-		float num = (float)UnityEngine.Random.Range(0, 360) * 0.017453292f;
+		float angle = (float)UnityEngine.Random.Range(0, 360) * 0.017453292f;
 		// Radius shrinks as score rises, e.g. 10 gives 0.11 and 9.2 about 0.2; below about 9.18 no
 		// marker is drawn.
-		float num2 = (11f - score) * 0.11f;
-		Vector2 vector = new Vector2(Mathf.Cos(num) * num2, Mathf.Sin(num) * num2);
-		this.airGunTargetPosition.Add(vector);
+		float radius = (11f - score) * 0.11f;
+		Vector2 hitOffset = new Vector2(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius);
+		this.airGunTargetPosition.Add(hitOffset);
 		this.UpdateUI();
 	}
 

@@ -45,9 +45,9 @@ public class BottomInGameUI : MonoBehaviour
 				stageNumText.text = Localization.Get("bonusGame");
 				break;
 			case 2: // boss stage
-				int roundNum2 = DataClass.Instance.userData.GetRecentStageNum () / 10 + 1;
+				int finalRoundNum = DataClass.Instance.userData.GetRecentStageNum () / 10 + 1;
 				missionSlotAnchor.SetActive (false);
-				stageNumText.text = string.Format ("{0} {1}", Localization.Get("finalRound"), roundNum2);
+				stageNumText.text = string.Format ("{0} {1}", Localization.Get("finalRound"), finalRoundNum);
 				break;
 			}
 		} 

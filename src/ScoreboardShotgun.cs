@@ -33,14 +33,14 @@ public class ScoreboardShotgun : MonoBehaviour
 	private void UpdateUI()
 	{
 		GameData gameData = DataClass.Instance.gameData;
-		float num = gameData.GetTotalScore();
+		float totalScore = gameData.GetTotalScore();
 		for (int i = 0; i < scoreMark.Length; i++)
 		{
 			if (i < gameData.currentShotCount)
 			{
 				scoreMark[i].gameObject.SetActive(value: true);
-				float num2 = gameData.scoreboardList[0].scoreList[i];
-				scoreMark[i].GetComponent<Image>().color = ((num2 <= 0f) ? Color.red : ((!(num2 <= 1f)) ? Color.yellow : Color.white));
+				float shotScore = gameData.scoreboardList[0].scoreList[i];
+				scoreMark[i].GetComponent<Image>().color = ((shotScore <= 0f) ? Color.red : ((!(shotScore <= 1f)) ? Color.yellow : Color.white));
 			}
 			else
 			{
@@ -49,6 +49,6 @@ public class ScoreboardShotgun : MonoBehaviour
 		}
 		currentShotSelect.Select(gameData.currentShotCount, isAnimation: false);
 		// The target score follows a slash, in smaller yellow rich text.
-		totalScoreText.text = $"{num}<color=yellow><size=30>/{gameData.currentSeasonStatic.GetTargetScore(DataClass.Instance.userData.GetRecentStageNum())}</size></color>";
+		totalScoreText.text = $"{totalScore}<color=yellow><size=30>/{gameData.currentSeasonStatic.GetTargetScore(DataClass.Instance.userData.GetRecentStageNum())}</size></color>";
 	}
 }

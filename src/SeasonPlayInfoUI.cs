@@ -30,27 +30,27 @@ public class SeasonPlayInfoUI : MonoBehaviour
 	{
 		UserData userData = DataClass.Instance.userData;
 		var seasonData = userData.GetSeasonData(gameMode);
-		int result = 0;
-		float num = 0f;
-		// Every season is scanned, so playable seasons after a gap still add to the total. result
-		// is the last playable index (0 if none), shown 1-based.
+		int lastPlayableSeason = 0;
+		float totalScore = 0f;
+		// Every season is scanned, so playable seasons after a gap still add to the total.
+		// lastPlayableSeason is the last playable index (0 if none), shown 1-based.
 		for (int i = 0; i < seasonData.Count; i++)
 		{
 			if (seasonData[i].isPlayable)
 			{
-				result = i;
-				num += seasonData[i].GetTotalScore();
+				lastPlayableSeason = i;
+				totalScore += seasonData[i].GetTotalScore();
 			}
 		}
 		if (seasonNumText != null)
 		{
-			seasonNumText.text = string.Format("{0} {1}", Localization.Get("season"), result + 1);
+			seasonNumText.text = string.Format("{0} {1}", Localization.Get("season"), lastPlayableSeason + 1);
 		}
 		if (totalScoreText != null)
 		{
 			// The total is drawn at 1.2 times the font size. N0 rounds it to a whole number with
 			// group separators.
-			totalScoreText.text = string.Format("{0}<size={1}>{2:N0}</size> {3}", (!string.IsNullOrEmpty(prefixString)) ? (Localization.Get(prefixString) + " ") : string.Empty, totalScoreText.fontSize * 1.2f, num, (!string.IsNullOrEmpty(postfixString)) ? (" " + Localization.Get(postfixString)) : string.Empty);
+			totalScoreText.text = string.Format("{0}<size={1}>{2:N0}</size> {3}", (!string.IsNullOrEmpty(prefixString)) ? (Localization.Get(prefixString) + " ") : string.Empty, totalScoreText.fontSize * 1.2f, totalScore, (!string.IsNullOrEmpty(postfixString)) ? (" " + Localization.Get(postfixString)) : string.Empty);
 		}
 	}
 }

@@ -69,26 +69,26 @@ public class SeasonSlotUI : MonoBehaviour
 		// reports it.
 		if (UnityCallSDK.Instance.Number == 1)
 		{
-			int num = PlayerPrefs.GetInt("PlayGame_MusketsMax_1_1");
-			num++;
+			int playCount = PlayerPrefs.GetInt("PlayGame_MusketsMax_1_1");
+			playCount++;
 			UnityCallSDK.U3dCallSDKGameProgress("PlayGame_MusketsMax_1_1", null, null, null, null);
-			PlayerPrefs.SetInt("PlayGame_MusketsMax_1_1", num);
+			PlayerPrefs.SetInt("PlayGame_MusketsMax_1_1", playCount);
 			Debug.Log("步枪");
 		}
 		if (UnityCallSDK.Instance.Number == 2)
 		{
-			int num2 = PlayerPrefs.GetInt("PlayGame_HandgunsMax_1_1");
-			num2++;
+			int playCount = PlayerPrefs.GetInt("PlayGame_HandgunsMax_1_1");
+			playCount++;
 			UnityCallSDK.U3dCallSDKGameProgress("PlayGame_HandgunsMax_1_1", null, null, null, null);
-			PlayerPrefs.SetInt("PlayGame_HandgunsMax_1_1", num2);
+			PlayerPrefs.SetInt("PlayGame_HandgunsMax_1_1", playCount);
 			Debug.Log("手枪");
 		}
 		if (UnityCallSDK.Instance.Number == 3)
 		{
-			int num3 = PlayerPrefs.GetInt("PlayGame_FrisbeeMax_1_1");
-			num3++;
+			int playCount = PlayerPrefs.GetInt("PlayGame_FrisbeeMax_1_1");
+			playCount++;
 			UnityCallSDK.U3dCallSDKGameProgress("PlayGame_FrisbeeMax_1_1", null, null, null, null);
-			PlayerPrefs.SetInt("PlayGame_FrisbeeMax_1_1", num3);
+			PlayerPrefs.SetInt("PlayGame_FrisbeeMax_1_1", playCount);
 			Debug.Log("飞盘");
 		}
 		// Sent only on the solo path, before the playable check, so it fires even when the tap
@@ -111,26 +111,26 @@ public class SeasonSlotUI : MonoBehaviour
 	{
 		if (UnityCallSDK.Instance.Number == 1)
 		{
-			int num = PlayerPrefs.GetInt("PlayGame_MusketsPVP_1");
-			num++;
+			int playCount = PlayerPrefs.GetInt("PlayGame_MusketsPVP_1");
+			playCount++;
 			UnityCallSDK.U3dCallSDKGameProgress("PlayGame_MusketsPVP_1", null, null, null, null);
-			PlayerPrefs.SetInt("PlayGame_MusketsPVP_1", num);
+			PlayerPrefs.SetInt("PlayGame_MusketsPVP_1", playCount);
 			Debug.Log("步枪");
 		}
 		if (UnityCallSDK.Instance.Number == 2)
 		{
-			int num2 = PlayerPrefs.GetInt("PlayGame_HandgunsPVP_1");
-			num2++;
+			int playCount = PlayerPrefs.GetInt("PlayGame_HandgunsPVP_1");
+			playCount++;
 			UnityCallSDK.U3dCallSDKGameProgress("PlayGame_HandgunsPVP_1", null, null, null, null);
-			PlayerPrefs.SetInt("PlayGame_HandgunsPVP_1", num2);
+			PlayerPrefs.SetInt("PlayGame_HandgunsPVP_1", playCount);
 			Debug.Log("手枪");
 		}
 		if (UnityCallSDK.Instance.Number == 3)
 		{
-			int num3 = PlayerPrefs.GetInt("PlayGame_FrisbeePVP_1");
-			num3++;
+			int playCount = PlayerPrefs.GetInt("PlayGame_FrisbeePVP_1");
+			playCount++;
 			UnityCallSDK.U3dCallSDKGameProgress("PlayGame_FrisbeePVP_1", null, null, null, null);
-			PlayerPrefs.SetInt("PlayGame_FrisbeePVP_1", num3);
+			PlayerPrefs.SetInt("PlayGame_FrisbeePVP_1", playCount);
 			Debug.Log("飞盘");
 		}
 		if (seasonData == null || !seasonData.isPlayable)

@@ -28,15 +28,15 @@ public class StartInfoUI : MonoBehaviour
 
         // Stage 14 gives match 2, and position 5 is displayed as 4 because slot 3 holds the final
         // round, so the label reads "2-4".
-        int quo = userData.GetRecentStageNum() % 10 + 1;
+        int stageNum = userData.GetRecentStageNum() % 10 + 1;
         int matchNum = userData.GetRecentStageNum() / 10 + 1;
 
-        if(quo > 3)
+        if(stageNum > 3)
         {
-            quo--;//결선 라운드가 3에 있으므로
+            stageNum--;//결선 라운드가 3에 있으므로
         }
 
-        stageNumText.text = string.Format("{0} {1}-{2}", Localization.Get("qualify"), matchNum, quo);
+        stageNumText.text = string.Format("{0} {1}-{2}", Localization.Get("qualify"), matchNum, stageNum);
         // currentSeasonStatic is set when a stage slot is selected, so this panel relies on that
         // selection having happened.
         targetScoreText.text = string.Format("{0}  <size=60>{1}</size>", Localization.Get("targetScore"), gameData.currentSeasonStatic.GetTargetScore(userData.GetRecentStageNum()));

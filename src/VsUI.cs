@@ -94,27 +94,27 @@ public class VsUI : DCAnimateClose {
         // counted too.
         if (UnityCallSDK.Instance.Number == 1)
         {
-            int NumValue = PlayerPrefs.GetInt("PlayGame_MusketsPVP_1_1");
-            NumValue++;
+            int playCount = PlayerPrefs.GetInt("PlayGame_MusketsPVP_1_1");
+            playCount++;
             UnityCallSDK.U3dCallSDKGameProgress("PlayGame_MusketsPVP_1_1", null, null, null, null);
-            PlayerPrefs.SetInt("PlayGame_MusketsPVP_1_1", NumValue);
+            PlayerPrefs.SetInt("PlayGame_MusketsPVP_1_1", playCount);
             Debug.Log("步枪");
         }
         if (UnityCallSDK.Instance.Number == 2)
         {
-            int NumValue = PlayerPrefs.GetInt("PlayGame_HandgunsPVP_1_1");
-            NumValue++;
+            int playCount = PlayerPrefs.GetInt("PlayGame_HandgunsPVP_1_1");
+            playCount++;
             UnityCallSDK.U3dCallSDKGameProgress("PlayGame_HandgunsPVP_1_1", null, null, null, null);
-            PlayerPrefs.SetInt("PlayGame_HandgunsPVP_1_1", NumValue);
+            PlayerPrefs.SetInt("PlayGame_HandgunsPVP_1_1", playCount);
             Debug.Log("手枪");
         }
 
         if (UnityCallSDK.Instance.Number == 3)
         {
-            int NumValue = PlayerPrefs.GetInt("PlayGame_FrisbeePVP_1_1");
-            NumValue++;
+            int playCount = PlayerPrefs.GetInt("PlayGame_FrisbeePVP_1_1");
+            playCount++;
             UnityCallSDK.U3dCallSDKGameProgress("PlayGame_FrisbeePVP_1_1", null, null, null, null);
-            PlayerPrefs.SetInt("PlayGame_FrisbeePVP_1_1", NumValue);
+            PlayerPrefs.SetInt("PlayGame_FrisbeePVP_1_1", playCount);
             Debug.Log("飞盘");
         }
 
