@@ -81,9 +81,9 @@ public class AboutUI : MonoBehaviour
 	public void Load(string path, string companyName)
 	{
 		// The folder is path plus company name, e.g. ".../raw/" + "cchl" gives ".../raw/cchl".
-		string text = path + companyName;
-		base.StartCoroutine(this.GetPhotos(text, "yhxy"));
-		base.StartCoroutine(this.GetPhotos(text, "yszc"));
+		string folder = path + companyName;
+		base.StartCoroutine(this.GetPhotos(folder, "yhxy"));
+		base.StartCoroutine(this.GetPhotos(folder, "yszc"));
 	}
 
 	public IEnumerator GetPhotos(string path, string fileName)

@@ -82,10 +82,10 @@ public class BottomMenuUI : DCObject
 		if (GameControl.Instance.fsm.ActiveStateName.Equals ("vs") && DataClass.Instance.gameData.isVSPlay == true)
 			return;
 
-		var tempButton = GameObject.FindObjectOfType<RandomBattleTimerUI>();
+		var battleTimer = GameObject.FindObjectOfType<RandomBattleTimerUI>();
 		// The random battle panel opens only if a timer UI exists and its remaining time is zero
 		// or less.
-		if (tempButton == null || tempButton.GetRemainTime() > 0) return;
+		if (battleTimer == null || battleTimer.GetRemainTime() > 0) return;
 
 		RandomBattle.gameObject.SetActive(true);           
 	}

@@ -11,8 +11,8 @@ public class DCButtonToEvent:DCButtonToAction
 	public override void ButtonAct(){
 		// Both targets may be set; each one receives the event.
 		if(!string.IsNullOrEmpty(fsmObjName)){
-			PlayMakerFSM hero =GameObjectProvider.Instance.GetFSM(fsmObjName);
-			hero.SendEvent(eventName);
+			PlayMakerFSM fsm =GameObjectProvider.Instance.GetFSM(fsmObjName);
+			fsm.SendEvent(eventName);
 		}
 		if(fsmObj!=null){
 			

@@ -52,16 +52,16 @@ public class DCButtonToRadioToggle : DCButtonToAction
   {
     // The object is looked up by name on each press, so both the named object and the direct
     // reference are toggled on the same press if both are set.
-    var obj = GameObjectProvider.Instance.GetObject(toggleObjectName);
-    if (obj != null)
+    var toggleObj = GameObjectProvider.Instance.GetObject(toggleObjectName);
+    if (toggleObj != null)
     {
-      if (obj.activeSelf == true)
+      if (toggleObj.activeSelf == true)
       {
-        GameObjectProvider.Instance.QuitObject(obj);
+        GameObjectProvider.Instance.QuitObject(toggleObj);
       }
       else
       {
-        GameObjectProvider.Instance.StartupObject(obj, arg);
+        GameObjectProvider.Instance.StartupObject(toggleObj, arg);
 
         // Sibling objects are closed only when something is opened, which gives radio-style
         // exclusivity. Closing an object never touches the siblings.

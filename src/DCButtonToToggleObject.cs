@@ -49,17 +49,17 @@ public class DCButtonToToggleObject : DCButtonToAction
       return;
     }
 
-    var obj = GameObjectProvider.Instance.GetObject(toggleObjectName);
-    if (obj != null)
+    var toggleObj = GameObjectProvider.Instance.GetObject(toggleObjectName);
+    if (toggleObj != null)
     {
-      if (obj.activeSelf == true)
+      if (toggleObj.activeSelf == true)
       {
-        GameObjectProvider.Instance.QuitObject(obj);
+        GameObjectProvider.Instance.QuitObject(toggleObj);
       }
       else
       {
         // Unlike the radio variant, opening here leaves other objects untouched.
-        GameObjectProvider.Instance.StartupObject(obj, arg);
+        GameObjectProvider.Instance.StartupObject(toggleObj, arg);
       }
     }
     if (toggelObject != null)

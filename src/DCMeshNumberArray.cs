@@ -25,8 +25,8 @@ public class DCMeshNumberArray : MonoBehaviour
             {
                 numberObject[k].gameObject.SetActive(true);
                 // A negative number puts '-' in the first character and int.Parse throws.
-                int tmpDisplayNumber = int.Parse(strNum.Substring(k, 1));
-                numberObject[k].mesh = numberMeshs[tmpDisplayNumber];
+                int digit = int.Parse(strNum.Substring(k, 1));
+                numberObject[k].mesh = numberMeshs[digit];
             }
         }
     }

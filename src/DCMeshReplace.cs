@@ -47,16 +47,16 @@ public class DCMeshReplace : MonoBehaviour
             this.gameObject.GetComponent<MeshFilter>().mesh = defaultMesh;
             return;
         }
-        Mesh tmpMesh = null;
+        Mesh langMesh = null;
         for (int i = 0; i < lanMesh.Length; i++)
         {
             if (lanMesh[i].lanCode == Localization.language)
             {
-                tmpMesh = lanMesh[i].mesh;
+                langMesh = lanMesh[i].mesh;
                 break;
             }
         }
         // An unlisted language, or a listed one with no mesh, falls back to the default mesh.
-        this.gameObject.GetComponent<MeshFilter>().mesh = tmpMesh != null ? tmpMesh : defaultMesh;
+        this.gameObject.GetComponent<MeshFilter>().mesh = langMesh != null ? langMesh : defaultMesh;
     }
 }

@@ -265,7 +265,7 @@ public class DCNumberCounting : MonoBehaviour
         
         // The count starts one step past the old value toward the new one, e.g. 10 to 50 starts at
         // 11, so the first frame differs visibly.
-        long tmpOld = oldNum > num ? oldNum-1: oldNum+1;
-        DCAnimation.AddCountAnim(this.gameObject, tmpOld, num, step, animTime, false,DisplayNumber, ()=> { FinalDisplayNum(num); },true,true);
+        long countStart = oldNum > num ? oldNum-1: oldNum+1;
+        DCAnimation.AddCountAnim(this.gameObject, countStart, num, step, animTime, false,DisplayNumber, ()=> { FinalDisplayNum(num); },true,true);
     }
 }

@@ -80,11 +80,11 @@ public class DialogueBoost : MonoBehaviour {
 			GameObjectProvider.Instance.KillObject(gameObject);
 		}
 		else {
-			GameObject go = GameObjectProvider.Instance.GetObject("creditShop");
+			GameObject creditShopObj = GameObjectProvider.Instance.GetObject("creditShop");
 
 			// The not-enough-credit popup appears only when the credit shop object exists and is
 			// inactive.
-			if (go != null && !go.activeSelf) {
+			if (creditShopObj != null && !creditShopObj.activeSelf) {
 				NotEnoughCredit.PopNotEnoughDlg(bStatic.boostCost[boostLevel]);
 			}
 		}

@@ -22,7 +22,7 @@ public class LoadBGSceneAdd : MonoBehaviour
 
         var gameData = DataClass.Instance.gameData;
 
-        string tmpScene = string.Empty;
+        string bgSceneName = string.Empty;
 
         // Subscribe before loading so the sceneLoaded callback for the new scene is not missed.
         SceneManager.sceneLoaded += OnSceneLoaded;
@@ -37,19 +37,19 @@ public class LoadBGSceneAdd : MonoBehaviour
                     case DCGameMode.AirGun:
                         // Integer Random.Range excludes the max, so one of seasons 0 to 4 is
                         // picked; each list needs at least five entries.
-                        tmpScene = SeasonStatic.airgunList[UnityEngine.Random.Range(0, 5)].backgroundSceneName;
+                        bgSceneName = SeasonStatic.airgunList[UnityEngine.Random.Range(0, 5)].backgroundSceneName;
                         break;
                     case DCGameMode.ShotGun:
-                        tmpScene = SeasonStatic.shotgunList[UnityEngine.Random.Range(0, 5)].backgroundSceneName;
+                        bgSceneName = SeasonStatic.shotgunList[UnityEngine.Random.Range(0, 5)].backgroundSceneName;
                         break;
                     case DCGameMode.AirPistol:
-                        tmpScene = SeasonStatic.airpistolList[UnityEngine.Random.Range(0, 5)].backgroundSceneName;
+                        bgSceneName = SeasonStatic.airpistolList[UnityEngine.Random.Range(0, 5)].backgroundSceneName;
                         break;
                 }
             }
             else if (DataClass.Instance.GetStageType() == 1 && !isVSMode)
             {
-                tmpScene = "bg-bonus";
+                bgSceneName = "bg-bonus";
             }
             else
             {
@@ -57,20 +57,20 @@ public class LoadBGSceneAdd : MonoBehaviour
                 {
                     case DCGameMode.AirGun:
                         // selectedSeason indexes the list directly and must be within its range.
-                        tmpScene = SeasonStatic.airgunList[gameData.selectedSeason].backgroundSceneName;
+                        bgSceneName = SeasonStatic.airgunList[gameData.selectedSeason].backgroundSceneName;
                         break;
                     case DCGameMode.ShotGun:
-                        tmpScene = SeasonStatic.shotgunList[gameData.selectedSeason].backgroundSceneName;
+                        bgSceneName = SeasonStatic.shotgunList[gameData.selectedSeason].backgroundSceneName;
                         break;
                     case DCGameMode.AirPistol:
-                        tmpScene = SeasonStatic.airpistolList[gameData.selectedSeason].backgroundSceneName;
+                        bgSceneName = SeasonStatic.airpistolList[gameData.selectedSeason].backgroundSceneName;
                         break;
                 }
             }            
         }
 
         // A non-empty sceneName set in the Inspector overrides the background picked above.
-        loadedSceneName = string.IsNullOrEmpty(sceneName) ? tmpScene : sceneName;
+        loadedSceneName = string.IsNullOrEmpty(sceneName) ? bgSceneName : sceneName;
 
         Application.LoadLevelAdditive(loadedSceneName);
     }
@@ -91,10 +91,10 @@ public class LoadBGSceneAdd : MonoBehaviour
         // Other scenes loading at the same time are ignored.
         if( scene.name == loadedSceneName)
         {
-            RenderSettingLoader tmp = FindObjectOfType<RenderSettingLoader>();
-            if( tmp != null)
+            RenderSettingLoader renderSettingLoader = FindObjectOfType<RenderSettingLoader>();
+            if( renderSettingLoader != null)
             {
-                tmp.UpdateRenderSetting();
+                renderSettingLoader.UpdateRenderSetting();
             }
 
             if (SubGameControl.Instance != null)

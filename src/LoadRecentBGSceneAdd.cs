@@ -62,16 +62,16 @@ public class LoadRecentBGSceneAdd : MonoBehaviour
         // Only the scene this component requested triggers the updates.
         if( scene.name == loadedSceneName)
         {
-            RenderSettingLoader tmp = FindObjectOfType<RenderSettingLoader>();
-            if (tmp != null)
+            RenderSettingLoader renderSettingLoader = FindObjectOfType<RenderSettingLoader>();
+            if (renderSettingLoader != null)
             {
-                tmp.UpdateRenderSetting();
+                renderSettingLoader.UpdateRenderSetting();
             }
 
-            FieldSpec tmpSpec = FieldSpec.Instance;
-            if (tmpSpec != null)
+            FieldSpec fieldSpec = FieldSpec.Instance;
+            if (fieldSpec != null)
             {
-                tmpSpec.ActiveFieldCam(1);
+                fieldSpec.ActiveFieldCam(1);
             }
         }
     }

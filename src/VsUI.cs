@@ -197,13 +197,13 @@ public class VsUI : DCAnimateClose {
 		if(GameControl.Instance.fsm.ActiveStateName.Equals("vs") == true && DataClass.Instance.gameData.isVSPlay == true) {
 			return;
 		} else {
-			GameObject obj = GameObjectProvider.Instance.GetObject(toggleObjectName);
+			GameObject toggleObj = GameObjectProvider.Instance.GetObject(toggleObjectName);
 
-			if(obj != null) {
-				if(obj.activeSelf == true) {
-					GameObjectProvider.Instance.QuitObject(obj);
+			if(toggleObj != null) {
+				if(toggleObj.activeSelf == true) {
+					GameObjectProvider.Instance.QuitObject(toggleObj);
 				} else {
-					GameObjectProvider.Instance.StartupObject(obj, null);
+					GameObjectProvider.Instance.StartupObject(toggleObj, null);
 				}
 			}
 		}
