@@ -24,7 +24,7 @@ public class ChangeRivalSlotUI : MonoBehaviour
 			DataClass.Instance.userData.OnMaxVsReward.OnAction -= OnMaxVsReward;
 	}
 
-	void OnMaxVsReward(int num) {
+	void OnMaxVsReward(int maxReward) {
 		UpdateUI ();
 	}
 

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class ChangeRivalUI : MonoBehaviour 
 {
-	public void ButtonAct_Select(int num)
+	public void ButtonAct_Select(int rewardIndex)
 	{
 		int myMaxReward = DataClass.Instance.userData.MaxVsReward;
 
 		// Only indexes up to the unlocked max can be chosen, and choosing one closes this panel.
-		if (num <= myMaxReward) {
-			DataClass.Instance.gameData.MatchRewardIndex = num;
+		if (rewardIndex <= myMaxReward) {
+			DataClass.Instance.gameData.MatchRewardIndex = rewardIndex;
 
 			GameObjectProvider.Instance.QuitObject (this.gameObject);
 		}

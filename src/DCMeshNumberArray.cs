@@ -8,9 +8,9 @@ public class DCMeshNumberArray : MonoBehaviour
     public Mesh[] numberMeshs;
     public MeshFilter[] numberObject;
 
-    public void DisplayNumber(int num)
+    public void DisplayNumber(int number)
     {
-        string strNum = num.ToString();
+        string strNum = number.ToString();
 
         for (int k = 0; k < numberObject.Length; k++)
         {

@@ -9,9 +9,9 @@ public class FlagSelectSlot : MonoBehaviour {
 	public Text flagText;
 	int flagNum;
 
-	public void Init (GameObject _activator, int num) {
+	public void Init (GameObject _activator, int slotNum) {
 		activator = _activator;
-		flagNum = num;
+		flagNum = slotNum;
 		// Slot number maps straight to a FlagCodeEnum name, which is also the stored setting
 		// value.
 		string flagCode = ((FlagCodeEnum)flagNum).ToString ();

@@ -30,12 +30,12 @@ public class ScoreboardAirgun : MonoBehaviour
 			DataClass.Instance.gameData.OnScoreDataChange.OnAction -= new System.Action (this.UpdateUI);
     }
 
-	public void SetMarkMissionSpec(int num)
+	public void SetMarkMissionSpec(int markerIndex)
 	{
 		// A null array or an out-of-range index is ignored.
-		if (this.missionSpecScoreMarker == null || num < 0 || num >= this.missionSpecScoreMarker.Length)
+		if (this.missionSpecScoreMarker == null || markerIndex < 0 || markerIndex >= this.missionSpecScoreMarker.Length)
 			return;
-		this.missionSpecScoreMarker[num].SetActive(true);
+		this.missionSpecScoreMarker[markerIndex].SetActive(true);
 	}
 
     private void UpdateUI()

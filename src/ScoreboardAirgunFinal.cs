@@ -48,15 +48,15 @@ public class ScoreboardAirgunFinal : MonoBehaviour
 		}
 	}
 
-	private void UpdateUI(int playerCount)
+	private void UpdateUI(int playerIndex)
 	{
 		GameData gameData = DataClass.Instance.gameData;
-		scoreText[playerCount].text = gameData.scoreboardList[playerCount].GetTotalScore().ToString("0.0");
-		scoreText[playerCount].color = ((gameData.scoreboardList[playerCount].shotCount < 0) ? Color.red : Color.white);
+		scoreText[playerIndex].text = gameData.scoreboardList[playerIndex].GetTotalScore().ToString("0.0");
+		scoreText[playerIndex].color = ((gameData.scoreboardList[playerIndex].shotCount < 0) ? Color.red : Color.white);
 		for (int i = 0; i < 2; i++)
 		{
-			shotCountObj[i + playerCount * 2].SetActive(i < gameData.scoreboardList[playerCount].shotCount);
-			shotCountObj[i + playerCount * 2].GetComponent<Image>().color = ((!gameData.scoreboardList[playerCount].IsPerfectShot(i)) ? Color.white : Color.yellow);
+			shotCountObj[i + playerIndex * 2].SetActive(i < gameData.scoreboardList[playerIndex].shotCount);
+			shotCountObj[i + playerIndex * 2].GetComponent<Image>().color = ((!gameData.scoreboardList[playerIndex].IsPerfectShot(i)) ? Color.white : Color.yellow);
 		}
 	}
 }

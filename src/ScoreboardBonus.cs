@@ -29,13 +29,13 @@ public class ScoreboardBonus : MonoBehaviour
 		}
 	}
 
-	private void UpdateHeart(int num)
+	private void UpdateHeart(int heartCount)
 	{
 		for (int i = 0; i < lifeHeartObj.Length; i++)
 		{
-			// Heart i shows while num > i. For example, num 3 shows hearts 0-2, and num 0 or less
-			// hides all.
-			lifeHeartObj[i].SetActive(num > i);
+			// Heart i shows while heartCount > i. For example, heartCount 3 shows hearts 0-2, and
+			// heartCount 0 or less hides all.
+			lifeHeartObj[i].SetActive(heartCount > i);
 		}
 	}
 

@@ -48,16 +48,16 @@ public class ScoreboardShotgunFinal : MonoBehaviour
 	/// Player p owns markers 4p..4p+3. Red means the converted score is 0 or less, yellow means
 	/// perfect (raw at least 2), otherwise white.
 	/// </summary>
-	private void UpdateUI(int playerCount)
+	private void UpdateUI(int playerIndex)
 	{
 		GameData gameData = DataClass.Instance.gameData;
 		// Unlike the airgun boards, the total uses default float formatting, not "0.0".
-		scoreText[playerCount].text = gameData.scoreboardList[playerCount].GetTotalScore().ToString();
-		scoreText[playerCount].color = ((gameData.scoreboardList[playerCount].shotCount < 0) ? Color.red : Color.white);
+		scoreText[playerIndex].text = gameData.scoreboardList[playerIndex].GetTotalScore().ToString();
+		scoreText[playerIndex].color = ((gameData.scoreboardList[playerIndex].shotCount < 0) ? Color.red : Color.white);
 		for (int i = 0; i < 4; i++)
 		{
-			shotCountObj[i + playerCount * 4].SetActive(i < gameData.scoreboardList[playerCount].shotCount);
-			shotCountObj[i + playerCount * 4].GetComponent<Image>().color = ((gameData.scoreboardList[playerCount].GetProperScore(i) <= 0f) ? Color.red : ((!gameData.scoreboardList[playerCount].IsPerfectShot(i)) ? Color.white : Color.yellow));
+			shotCountObj[i + playerIndex * 4].SetActive(i < gameData.scoreboardList[playerIndex].shotCount);
+			shotCountObj[i + playerIndex * 4].GetComponent<Image>().color = ((gameData.scoreboardList[playerIndex].GetProperScore(i) <= 0f) ? Color.red : ((!gameData.scoreboardList[playerIndex].IsPerfectShot(i)) ? Color.white : Color.yellow));
 		}
 	}
 }

@@ -86,22 +86,22 @@ public class ScoreboardShotgunVS : MonoBehaviour
 		this.isShootOffMode = isShootOffMode;
 	}
 
-	private void UpdateUI(int playerCount)
+	private void UpdateUI(int playerIndex)
 	{
 		GameData gameData = DataClass.Instance.gameData;
-		scoreText[playerCount].text = gameData.scoreboardList[playerCount].GetTotalScore().ToString();
-		scoreText[playerCount].color = ((gameData.scoreboardList[playerCount].shotCount < 0) ? Color.red : Color.white);
+		scoreText[playerIndex].text = gameData.scoreboardList[playerIndex].GetTotalScore().ToString();
+		scoreText[playerIndex].color = ((gameData.scoreboardList[playerIndex].shotCount < 0) ? Color.red : Color.white);
 		if (isShootOffMode)
 		{
 			// In shoot-off, the six regular markers are hidden and at most two markers are shown.
 			for (int i = 0; i < 6; i++)
 			{
-				shotCountObj[i + playerCount * 6].SetActive(value: false);
+				shotCountObj[i + playerIndex * 6].SetActive(value: false);
 			}
 			for (int j = 0; j < 2; j++)
 			{
-				shotCountObj[12 + j + playerCount * 2].SetActive(j < gameData.scoreboardList[playerCount].shotCount);
-				shotCountObj[12 + j + playerCount * 2].GetComponent<Image>().color = ((gameData.scoreboardList[playerCount].GetProperScore(j) <= 0f) ? Color.red : ((!gameData.scoreboardList[playerCount].IsPerfectShot(j)) ? Color.white : Color.yellow));
+				shotCountObj[12 + j + playerIndex * 2].SetActive(j < gameData.scoreboardList[playerIndex].shotCount);
+				shotCountObj[12 + j + playerIndex * 2].GetComponent<Image>().color = ((gameData.scoreboardList[playerIndex].GetProperScore(j) <= 0f) ? Color.red : ((!gameData.scoreboardList[playerIndex].IsPerfectShot(j)) ? Color.white : Color.yellow));
 			}
 			return;
 		}
@@ -109,12 +109,12 @@ public class ScoreboardShotgunVS : MonoBehaviour
 		{
 			// In regular mode, the shoot-off pair is hidden before the six regular markers are
 			// drawn.
-			shotCountObj[12 + k + playerCount * 2].SetActive(value: false);
+			shotCountObj[12 + k + playerIndex * 2].SetActive(value: false);
 		}
 		for (int l = 0; l < 6; l++)
 		{
-			shotCountObj[l + playerCount * 6].SetActive(l < gameData.scoreboardList[playerCount].shotCount);
-			shotCountObj[l + playerCount * 6].GetComponent<Image>().color = ((gameData.scoreboardList[playerCount].GetProperScore(l) <= 0f) ? Color.red : ((!gameData.scoreboardList[playerCount].IsPerfectShot(l)) ? Color.white : Color.yellow));
+			shotCountObj[l + playerIndex * 6].SetActive(l < gameData.scoreboardList[playerIndex].shotCount);
+			shotCountObj[l + playerIndex * 6].GetComponent<Image>().color = ((gameData.scoreboardList[playerIndex].GetProperScore(l) <= 0f) ? Color.red : ((!gameData.scoreboardList[playerIndex].IsPerfectShot(l)) ? Color.white : Color.yellow));
 		}
 	}
 }

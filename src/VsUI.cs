@@ -214,13 +214,13 @@ public class VsUI : DCAnimateClose {
 		if(code.Equals("flagCode") == true) { playerFlagImage.sprite = Resources.Load<Sprite>(string.Format("flag/tex-flag-{0}", SettingData.Instance.nationFlagCode)); }
 	}
 
-	private void UpdateMatchReward(int num) {
-		DCCost currentReward = AppData.Instance.matchRewardCost[num];
+	private void UpdateMatchReward(int rewardIndex) {
+		DCCost currentReward = AppData.Instance.matchRewardCost[rewardIndex];
 		costImage[0].sprite = currentReward.type != DCCostType.coin? costSpr[1] : costSpr[0];
 		costImage[1].sprite = currentReward.type != DCCostType.coin? costSpr[1] : costSpr[0];
-		feeText.text = AppData.Instance.matchRewardCost[num].amount.ToString("N0");
+		feeText.text = AppData.Instance.matchRewardCost[rewardIndex].amount.ToString("N0");
 		// The reward is twice the fee, so a fee of 500 shows 1,000 with "N0" grouping.
-		matchRewardText.text = (AppData.Instance.matchRewardCost[num].amount * 2).ToString("N0");
+		matchRewardText.text = (AppData.Instance.matchRewardCost[rewardIndex].amount * 2).ToString("N0");
 	}
 
 	private void OnLocalize() { UpdateUI(); }
