@@ -67,7 +67,7 @@ public class AirgunVSOTopStateUI : MonoBehaviour
 		}
 		this.lastPlayerScore = score;
 		// A random whole degree from 0 to 359, turned into radians.
-		float angle = (float)UnityEngine.Random.Range(0, 360) * 0.017453292f;
+		float angle = UnityEngine.Random.Range(0, 360) * 0.017453292f;
 		// Radius shrinks as score rises, e.g. 10 gives 0.11 and 9.2 about 0.2; below about 9.18 no
 		// marker is drawn.
 		float radius = (11f - score) * 0.11f;

@@ -12,7 +12,7 @@ public class ResultFinalFailedUI : MonoBehaviour
 	private void UpdateUI ()
 	{
 		// Stages come in blocks of ten per round, so stage 23 shows round 3.
-		this.titleText.text = string.Format ("{0} {1}", (object)Localization.Get ("finalRound"), (object)(DataClass.Instance.userData.GetRecentStageNum () / 10 + 1));
+		this.titleText.text = string.Format ("{0} {1}", Localization.Get ("finalRound"), DataClass.Instance.userData.GetRecentStageNum () / 10 + 1);
 	}
 
 	public void BackEvent(){

@@ -63,12 +63,12 @@ public class ResultFinalUI : MonoBehaviour
 			this.rewardCost.Cost = currentSeasonStatic.finalRankReward [2 - this.playerRank];
 			this.freeAdBtn.gameObject.SetActive (false);
 		}
-		this.medalScoreText.text = string.Format ("+{0}", (object)AppData.Instance.medalScore [2 - this.playerRank]);
+		this.medalScoreText.text = string.Format ("+{0}", AppData.Instance.medalScore [2 - this.playerRank]);
 		this.medalTeb.TabSelect (this.playerRank);
 		this.focusTab.TabSelect (this.playerRank);
 		// Next shows only while the recent stage number is below 99.
 		this.nextBtn.SetActive (userData.GetRecentStageNum () < 99);
-		this.titleText.text = string.Format ("{0}", (object)(userData.GetRecentStageNum () / 10 + 1));
+		this.titleText.text = string.Format ("{0}", userData.GetRecentStageNum () / 10 + 1);
 
 		switch (DataClass.Instance.gameData.selectedGameMode) {
 		case DCGameMode.AirGun:

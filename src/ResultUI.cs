@@ -72,8 +72,8 @@ public class ResultUI : MonoBehaviour
 
 		// Rich text draws the target smaller and in yellow after the score.
 		this.scoreResultText.text =
-			string.Format ("{0}<size=72><color=yellow>/{1}</color></size>", (object)currentScore,
-				(object)tempSeasonStatic.GetTargetScore (userData.GetRecentStageNum ()));
+			string.Format ("{0}<size=72><color=yellow>/{1}</color></size>", currentScore,
+				tempSeasonStatic.GetTargetScore (userData.GetRecentStageNum ()));
 		this.newRecordMarkObj.SetActive (gameData.lastGameBreakRecord);
 
 		// The bounds check comes before indexing, so the last stage never shows Next.

@@ -63,10 +63,10 @@ public class ResultVSUI : MonoBehaviour
 		this.playerNameText.text = "射击玩家";
 		this.playerIconImage.sprite = GameServiceManager.Instance.GetProfileIcon (DataClass.Instance.gameData.playerData.avatarURL, "sample-icon1");
 		// Resources.Load returns null when no sprite matches the flag code.
-		this.playerFlagImage.sprite = Resources.Load<Sprite>(string.Format("flag/tex-flag-{0}",(object)SettingData.Instance.nationFlagCode));
+		this.playerFlagImage.sprite = Resources.Load<Sprite>(string.Format("flag/tex-flag-{0}",SettingData.Instance.nationFlagCode));
 		this.vsNameText.text = DataClass.Instance.gameData.vsPlayerData.name;
 		this.vsIconImage.sprite = GameServiceManager.Instance.GetProfileIcon (DataClass.Instance.gameData.vsPlayerData.avatarURL, "sample-icon1");
-		this.vsFlagImage.sprite = Resources.Load<Sprite> (string.Format("flag/tex-flag-{0}",(object)DataClass.Instance.gameData.vsPlayerData.flagCode));
+		this.vsFlagImage.sprite = Resources.Load<Sprite> (string.Format("flag/tex-flag-{0}",DataClass.Instance.gameData.vsPlayerData.flagCode));
 		this.matchRewardCost.Cost = DataClass.Instance.GetCurrentMatchReward ();
 		// Random battles show no running total. Other matches show the total for the selected
 		// mode.

@@ -54,6 +54,6 @@ public class ScoreboardAirgun : MonoBehaviour
 				this.scoreText [index].gameObject.SetActive (false);
 		}
 		this.currentShotSelect.Select (gameData.currentShotCount, false);
-		this.totalScoreText.text = string.Format ("{0}<color=yellow><size=30>/{1}</size></color>", (object)totalScore, (object)gameData.currentSeasonStatic.GetTargetScore (DataClass.Instance.userData.GetRecentStageNum ()));
+		this.totalScoreText.text = string.Format ("{0}<color=yellow><size=30>/{1}</size></color>", totalScore, gameData.currentSeasonStatic.GetTargetScore (DataClass.Instance.userData.GetRecentStageNum ()));
 	}
 }

@@ -26,7 +26,7 @@ public class SpriteFitToScreen : MonoBehaviour
         // 17.65 world units.
         float worldScreenHeight = Camera.main.orthographicSize * scaleFit;
         // Width keeps the screen aspect, so 17.65 on a 1920x1080 screen gives about 31.38.
-        float worldScreenWidth = ((float)worldScreenHeight / Screen.height) * Screen.width;
+        float worldScreenWidth = (worldScreenHeight / Screen.height) * Screen.width;
 
         // Scales x and y independently, so the sprite stretches to fill the screen rather than
         // keeping its own aspect.
