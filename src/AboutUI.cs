@@ -97,14 +97,13 @@ public class AboutUI : MonoBehaviour
 		if (w.isDone && string.IsNullOrEmpty(w.error))
 		{
 			uri = w.text;
-			string text = fileName;
 			// Only the keys "yhxy" and "yszc" fill a text; any other key sets nothing but still
 			// resizes.
-			if (text != null)
+			if (fileName != null)
 			{
-				if (!(text == "yhxy"))
+				if (!(fileName == "yhxy"))
 				{
-					if (text == "yszc")
+					if (fileName == "yszc")
 					{
 						this.zc.text = w.text;
 					}

@@ -58,8 +58,7 @@ public class ChangeRivalSlotUI : MonoBehaviour
 
 		// Only the index right after the current max can be unlocked. Other presses do nothing.
 		if (vsRewardIndex == myMaxReward + 1) {
-			GameObject gameobj = PrefabProvider.Instance.InstancePrefab ("dlgCost", null, "UIAnchorOver");
-			DialogueCost dlg = gameobj.GetComponent<DialogueCost> ();
+			DialogueCost dlg = PrefabProvider.Instance.InstancePrefab ("dlgCost", null, "UIAnchorOver").GetComponent<DialogueCost> ();
 			dlg.Init (string.Empty, SpriteProvider.Instance.GetSprite ("icon-unlock"), Localization.Get ("unlockDlg"), "yes", "no",
 				AppData.Instance.vsRewardUnlockCost [vsRewardIndex], ActionUnlock, false, string.Empty, string.Empty);
 		}

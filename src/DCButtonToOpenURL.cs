@@ -9,8 +9,6 @@ public class DCButtonToOpenURL : DCButtonToAction
   public override void ButtonAct()
   {
     // url_ios is never read, so every platform opens url.
-    string target = string.Empty;
-    target = url;
-    Application.OpenURL(target);
+    Application.OpenURL(url);
   }
 }

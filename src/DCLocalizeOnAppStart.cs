@@ -43,7 +43,7 @@ public class DCLocalizeOnAppStart : MonoBehaviour
     {
         // Sets the global Localization language to the app-start code on every enable, before
         // translating, which affects all other localized objects too.
-        string tmpLanCode = Localization.language = SettingData.GetLanCodeAtAppStart();
+        Localization.language = SettingData.GetLanCodeAtAppStart();
         if (mStarted)
             OnLocalize();
     }

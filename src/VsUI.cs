@@ -179,13 +179,13 @@ public class VsUI : DCAnimateClose {
 		if(GameControl.Instance.fsm.ActiveStateName.Equals("vs") == false || DataClass.Instance.gameData.isVSPlay == false) {
 			switch(DataClass.Instance.gameData.selectedGameMode) {
 				case DCGameMode.AirGun:
-					GameServiceManager.Instance.ShowLeaderboardUI(string.Format("LEADERBOARD_ID_AIRGUN"));
+					GameServiceManager.Instance.ShowLeaderboardUI("LEADERBOARD_ID_AIRGUN");
 					break;
 				case DCGameMode.ShotGun:
-					GameServiceManager.Instance.ShowLeaderboardUI(string.Format("LEADERBOARD_ID_SHOTGUN"));
+					GameServiceManager.Instance.ShowLeaderboardUI("LEADERBOARD_ID_SHOTGUN");
 					break;
 				case DCGameMode.AirPistol:
-					GameServiceManager.Instance.ShowLeaderboardUI(string.Format("LEADERBOARD_ID_AIRPISTOL"));
+					GameServiceManager.Instance.ShowLeaderboardUI("LEADERBOARD_ID_AIRPISTOL");
 					break;
 			}
 		} else {
