@@ -13,12 +13,12 @@ public class BonusTimeUI : MonoBehaviour
 
     float oldTime;
     float startTime;
-    float fullTime = 30f;
+    float fullTime = DCConst.bonusFullTime;
     int soundTime = 5;
 
     void Awake()
     {
-        fullTime = 30f;
+        fullTime = DCConst.bonusFullTime;
     }
     void OnEnable()
     {

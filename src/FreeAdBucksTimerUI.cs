@@ -41,7 +41,7 @@ public class FreeAdBucksTimerUI : MonoBehaviour {
 
 		// The cooldown is 2 minutes from the stored OLE date; e.g. 30 seconds elapsed leaves 90
 		// seconds, converted to a realtime deadline.
-		nextFreeBucksTime = Mathf.Max (0f, (float)(2 - (DateTime.Now - DateTime.FromOADate (lastTime)).TotalMinutes) * 60f) + Time.realtimeSinceStartup;
+		nextFreeBucksTime = Mathf.Max (0f, (float)(DCConst.freeAdBucksIntervalMin - (DateTime.Now - DateTime.FromOADate (lastTime)).TotalMinutes) * 60f) + Time.realtimeSinceStartup;
 
 		if(nextFreeBucksTime <= Time.realtimeSinceStartup)
 			isAcitved = true;
@@ -61,7 +61,7 @@ public class FreeAdBucksTimerUI : MonoBehaviour {
 			// Adding 1 second rounds the display up, so it never shows 0 while still waiting.
 			timerText.text = DCUtility.GetTimeString (nextFreeBucksTime - Time.realtimeSinceStartup + 1f, 0);
 			// Fills over the 120 second cooldown.
-			timeGauge.fillAmount = 1f - (nextFreeBucksTime - Time.realtimeSinceStartup) / 120f;
+			timeGauge.fillAmount = 1f - (nextFreeBucksTime - Time.realtimeSinceStartup) / (DCConst.freeAdBucksIntervalMin * 60f);
 		}
 	}
 
@@ -98,7 +98,7 @@ public class FreeAdBucksTimerUI : MonoBehaviour {
 				UpdateMode ();
 			}
 			timerText.text = DCUtility.GetTimeString (nextFreeBucksTime - Time.realtimeSinceStartup + 1f, 0);
-			timeGauge.fillAmount = 1f - (nextFreeBucksTime - Time.realtimeSinceStartup) / 120f;
+			timeGauge.fillAmount = 1f - (nextFreeBucksTime - Time.realtimeSinceStartup) / (DCConst.freeAdBucksIntervalMin * 60f);
 		}
 	}
 }

@@ -35,6 +35,6 @@ public class StartBonusInfoUI : MonoBehaviour
         // The reward depends on the current stage's try count.
         rewardText.text = AppData.Instance.GetRewardForBonusStage(DataClass.Instance.gameData.currentStageData.tryNum).ToString();
         // The life count shown is always three.
-        lifeText.text = 3.ToString();
+        lifeText.text = DCConst.bonusGameDefaultHeart.ToString();
     }
 }
