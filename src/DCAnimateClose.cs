@@ -16,14 +16,14 @@ public class DCAnimateClose:DCObject
 	public bool isKill = false;
 	protected float quitStartTime;
 
-	int defaultSateName; 
+	int defaultStateHash; 
 	void Awake()
 	{
 		anim = (Animator)gameObject.GetComponent("Animator");
 		if (anim != null) {
 			// Records the opening state so Startup can rewind a reused object that had started
 			// closing.
-			defaultSateName=anim.GetCurrentAnimatorStateInfo(0).shortNameHash;
+			defaultStateHash=anim.GetCurrentAnimatorStateInfo(0).shortNameHash;
 			if (exitTriggerHash == 0) {
 				exitTriggerHash = Animator.StringToHash ("exitTrigger");
 			}
@@ -44,7 +44,7 @@ public class DCAnimateClose:DCObject
 				OnActionEnd.OnAction -= KillEnd;
 			if (isQuit)
 				OnActionEnd.OnAction -= QuitEnd;
-			anim.Play(defaultSateName,-1,0);
+			anim.Play(defaultStateHash,-1,0);
 			isQuit = false;
 			isKill = false;
 		}

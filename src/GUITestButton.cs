@@ -7,7 +7,7 @@ public class GUITestButton : MonoBehaviour
 {
     public AudioClip sound;
     Rect rect = new Rect();
-    string str;
+    string statusText;
 
     string VSname;
     string roomName;
@@ -36,7 +36,7 @@ public class GUITestButton : MonoBehaviour
         rect.y = Screen.height / 10;
         rect.width = Screen.width * 0.3f;
         rect.height = Screen.height * 0.1f * 2.0f / 3.0f;
-        GUI.Label(rect, str);
+        GUI.Label(rect, statusText);
         rect.y += rect.height + 10;
         if (GUI.Button(rect, "Play music"))
         {
@@ -56,18 +56,18 @@ public class GUITestButton : MonoBehaviour
         rect.y += rect.height + 10;
         if(GUI.Button(rect, "unity is ready?"))
         {
-            // str is shown by the label above the buttons, so each result appears on the next GUI
-            // pass.
-            str = "is Ready ? " + UnityAdsHandler.Instance.IsReady();
+            // statusText is shown by the label above the buttons, so each result appears on the
+            // next GUI pass.
+            statusText = "is Ready ? " + UnityAdsHandler.Instance.IsReady();
         }
 
         rect.y += rect.height + 10;
         if (GUI.Button(rect, "show unityads"))
         {
-            str = "show unityads";
+            statusText = "show unityads";
             UnityAdsHandler.Instance.ShowRewardedAd((success) =>
             {
-                str = "show unity :" + success;
+                statusText = "show unity :" + success;
             });
         }
 

@@ -40,7 +40,7 @@ public class ResultUI : MonoBehaviour
 		// The recent season number is used as an index into the season list.
 		List<StageData> stageDatas = userData.GetSeasonData ()[userData.GetRecentSeasonNum ()].stageList;
 
-		SeasonStatic tempSeasonStatic = SeasonStatic.GetSeasonStatic (userData.recentGameMode, userData.GetRecentSeasonNum ());
+		SeasonStatic seasonStatic = SeasonStatic.GetSeasonStatic (userData.recentGameMode, userData.GetRecentSeasonNum ());
 		// Stage within its block of ten, counted from 1: stage 12 gives 3.
 		int stageShowingNum = userData.GetRecentStageNum () % 10 + 1;
 
@@ -53,10 +53,10 @@ public class ResultUI : MonoBehaviour
 
 		float currentScore = gameData.GetTotalScore ();
 		// Reaching the target exactly counts as a clear.
-		if (currentScore >= tempSeasonStatic.GetTargetScore (userData.GetRecentStageNum ())) {
+		if (currentScore >= seasonStatic.GetTargetScore (userData.GetRecentStageNum ())) {
 			DCUtility.soundPopAtOrigin ("win2", false);
 			this.ptcFireWork.SetActive (true);
-			this.rewardText.text = tempSeasonStatic.clearReward.amount.ToString ();
+			this.rewardText.text = seasonStatic.clearReward.amount.ToString ();
 			Debug.Log ("rewardText.text>>>>>>>>>"+rewardText.text);
             this.resultText.text = Localization.Get ("qualifyClear");
 
@@ -73,7 +73,7 @@ public class ResultUI : MonoBehaviour
 		// Rich text draws the target smaller and in yellow after the score.
 		this.scoreResultText.text =
 			string.Format ("{0}<size=72><color=yellow>/{1}</color></size>", currentScore,
-				tempSeasonStatic.GetTargetScore (userData.GetRecentStageNum ()));
+				seasonStatic.GetTargetScore (userData.GetRecentStageNum ()));
 		this.newRecordMarkObj.SetActive (gameData.lastGameBreakRecord);
 
 		// The bounds check comes before indexing, so the last stage never shows Next.
@@ -95,7 +95,7 @@ public class ResultUI : MonoBehaviour
 		UserData userData = DataClass.Instance.userData;
 		List<StageData> stageDatas = userData.GetSeasonData ()[userData.GetRecentSeasonNum ()].stageList;
 
-		SeasonStatic tempSeasonStatic = SeasonStatic.GetSeasonStatic (userData.recentGameMode, userData.GetRecentSeasonNum ());
+		SeasonStatic seasonStatic = SeasonStatic.GetSeasonStatic (userData.recentGameMode, userData.GetRecentSeasonNum ());
 		int stageShowingNum = userData.GetRecentStageNum () % 10 + 1;
 
 		// Map pin is not in list. so missing a pin in list, missing map pin number.. (starting 0)
@@ -105,10 +105,10 @@ public class ResultUI : MonoBehaviour
 		this.stageNumText.text = stageShowingNum.ToString ();
 
 		float currentScore = gameData.GetTotalScore ();
-		if (currentScore >= tempSeasonStatic.GetTargetScore (userData.GetRecentStageNum ())) {
+		if (currentScore >= seasonStatic.GetTargetScore (userData.GetRecentStageNum ())) {
 			DCUtility.soundPopAtOrigin ("win2", false);
 			this.ptcFireWork.SetActive (true);
-			this.rewardText.text = tempSeasonStatic.clearReward.amount.ToString ();
+			this.rewardText.text = seasonStatic.clearReward.amount.ToString ();
 			Debug.Log ("rewardText.text111111111111>>>>>>>>>"+rewardText.text);
 			this.resultText.text = Localization.Get ("qualifyClear");
 
