@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// J8 air rifle qualify stage and J9 air pistol stage: the in-game objects and the background scene laid out as
+/// The air rifle qualify stage and the air pistol stage: the in-game objects and the background scene laid out as
 /// the scenes hold them, the stage graph's calls made in its order, shots fired by touch through the game's own
 /// aim, raycast and ring score. The shooter stands at (0, 1.5, 0) looking down +z.
 /// </summary>

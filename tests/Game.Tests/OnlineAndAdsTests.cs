@@ -44,7 +44,7 @@ public class OnlineAndAdsTests : GameTest
     }
 
     [Fact]
-    public void J13_VersusTakesFeeOnceRivalScoresAndWinnerIsPaid()
+    public void VersusTakesFeeOnceRivalScoresAndWinnerIsPaid()
     {
         Boot();
         UnityEngine.Random.InitState(13);
@@ -161,7 +161,7 @@ public class OnlineAndAdsTests : GameTest
     }
 
     [Fact]
-    public void J20_FinishedRewardAdPaysOnce()
+    public void FinishedRewardAdPaysOnce()
     {
         Boot();
         // The result screen of a played stage; its coin button shows a rewarded ad (SDK id 52).
@@ -205,7 +205,7 @@ public class OnlineAndAdsTests : GameTest
     }
 
     [Fact]
-    public void J20_BannerAndTimedInterstitialFollowTheSdkIntervals()
+    public void BannerAndTimedInterstitialFollowTheSdkIntervals()
     {
         Boot();
         MaskMgr masks = Make<MaskMgr>("MaskMgr");
@@ -234,7 +234,7 @@ public class OnlineAndAdsTests : GameTest
     }
 
     [Fact]
-    public void J21_LeaderboardsAndAchievementsRunFromResultAndSelectScreens()
+    public void LeaderboardsAndAchievementsRunFromResultAndSelectScreens()
     {
         Boot();
         Sprites("sample-icon1", "avatar-7");
@@ -288,7 +288,7 @@ public class OnlineAndAdsTests : GameTest
     }
 
     [Fact]
-    public void J22_SdkProgressCountersAndCodesReachThePlugin()
+    public void SdkProgressCountersAndCodesReachThePlugin()
     {
         Boot();
         var menu = Make<DCButtonToSoundPop>("menu");
@@ -349,7 +349,7 @@ public class OnlineAndAdsTests : GameTest
     }
 
     [Fact]
-    public void J23_AboutPageFillsTextsFromServedFilesAndKeepsTextOnError()
+    public void AboutPageFillsTextsFromServedFilesAndKeepsTextOnError()
     {
         Boot();
         int port = FreePort();

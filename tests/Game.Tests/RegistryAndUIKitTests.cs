@@ -16,7 +16,7 @@ public class RegistryAndUIKitTests : GameTest
         button.GetComponent<Button>().OnPointerClick(null);
     }
 
-    // J24: the registry hands out same-named objects in turn and starts, quits and kills them by name.
+    // The registry hands out same-named objects in turn and starts, quits and kills them by name.
     [Fact]
     public void ProviderStartsQuitsAndKillsNamedObjectsInTurn()
     {
@@ -62,7 +62,7 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Null(UnityHost.LastException);
     }
 
-    // J24: a prefab, by name or by Resources path, is instanced under the object with the tag, pose local to it.
+    // A prefab, by name or by Resources path, is instanced under the object with the tag, pose local to it.
     [Fact]
     public void PrefabsLandUnderTheTaggedAnchor()
     {
@@ -103,7 +103,7 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Null(UnityHost.LastException);
     }
 
-    // J24: a pooled sound plays, goes back to the "audio" pool when its clip ends, and the next pop reuses it.
+    // A pooled sound plays, goes back to the "audio" pool when its clip ends, and the next pop reuses it.
     [Fact]
     public void PooledSoundReturnsToItsPoolAndIsReused()
     {
@@ -132,7 +132,7 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Null(UnityHost.LastException);
     }
 
-    // J24: named resources load once through the cache until their tag set is unloaded; sprites by name.
+    // Named resources load once through the cache until their tag set is unloaded; sprites by name.
     [Fact]
     public void ResourcesLoadOnceByNameAndSpritesIgnorePath()
     {
@@ -157,7 +157,7 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Null(UnityHost.LastException);
     }
 
-    // J25: clicks reach their targets: a message through the registry, a tab, an FSM event, and a close
+    // Clicks reach their targets: a message through the registry, a tab, an FSM event, and a close
     // that waits for the panel's exit animation.
     [Fact]
     public void ButtonClicksReachTheirTargets()
@@ -220,7 +220,7 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Null(UnityHost.LastException);
     }
 
-    // J25: a number label counts from its old value to the new one over frames and shows the end effect.
+    // A number label counts from its old value to the new one over frames and shows the end effect.
     [Fact]
     public void NumberCountsUpToItsNewValueOverFrames()
     {
@@ -263,7 +263,7 @@ public class RegistryAndUIKitTests : GameTest
         Assert.Null(UnityHost.LastException);
     }
 
-    // J25: a gauge eases to its new value and settles on it; percent and circle gauges show theirs.
+    // A gauge eases to its new value and settles on it; percent and circle gauges show theirs.
     [Fact]
     public void GaugesReachTheirEndAndShowTheirValue()
     {

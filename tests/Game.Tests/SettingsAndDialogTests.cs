@@ -19,7 +19,7 @@ public class SettingsAndDialogTests : GameTest
         return go.AddComponent<T>();
     }
 
-    // J4: the option screen's toggles and slider and the flag choice are saved when their screens close,
+    // The option screen's toggles and slider and the flag choice are saved when their screens close,
     // tell OnSettingChange, and come back after a restart.
     [Fact]
     public void OptionsAndFlagSurviveRestartThroughPlayerPrefs()
@@ -82,7 +82,7 @@ public class SettingsAndDialogTests : GameTest
         Assert.Equal(0f, GameObject.Find("MusicManager").GetComponent<AudioSource>().volume);
     }
 
-    // J5: labels made in English change to the saved language when the app-start localizer sets it.
+    // Labels made in English change to the saved language when the app-start localizer sets it.
     [Fact]
     public void LabelsFollowTheLanguageSetAtAppStart()
     {
@@ -162,7 +162,7 @@ public class SettingsAndDialogTests : GameTest
         return go;
     }
 
-    // J18: the back key reaches the topmost tagged panel; the pause screen and a popup over it pause
+    // The back key reaches the topmost tagged panel; the pause screen and a popup over it pause
     // in turn, and closing both gives back the time scale the match ran at.
     [Fact]
     public void BackKeyPausesAndNestedPausesRestoreTimeScale()
@@ -230,7 +230,7 @@ public class SettingsAndDialogTests : GameTest
         Assert.Null(UnityHost.LastException);
     }
 
-    // J19: a dialog hands its handler the button number (the back key presses 1); toasts wait in a queue of
+    // A dialog hands its handler the button number (the back key presses 1); toasts wait in a queue of
     // at most four, show one at a time for 2 s, a delayed one joins later, and the last one goes.
     [Fact]
     public void DialogHandlerGetsButtonNumberAndToastsQueueAndExpire()
@@ -302,7 +302,7 @@ public class SettingsAndDialogTests : GameTest
         Assert.Null(UnityHost.LastException);
     }
 
-    // J18, exit branch: in the title scene the back key on the base panel asks before leaving; "no" keeps
+    // Exit branch: in the title scene the back key on the base panel asks before leaving; "no" keeps
     // the app, "yes" saves and quits a second later.
     [Fact]
     public void ExitDialogYesSavesAndQuits()

@@ -75,7 +75,7 @@ public class ShotgunBonusFinalTests : GameTest
     }
 
     /// <summary>
-    /// The gun's style and the aim point that the crosshair (TrackingAimPoint) would place; touch aiming is J8's,
+    /// The gun's style and the aim point that the crosshair (TrackingAimPoint) would place; touch aiming is tested in AirgunStageTests,
     /// so the gun's input stays off and the test places the aim point.
     /// </summary>
     static Transform AimPoint(DCGameStyle style)
