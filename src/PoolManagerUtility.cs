@@ -16,12 +16,12 @@ public static class PoolManagerUtility
 		Transform parent = string.IsNullOrEmpty(parentTag) ? null : GameObject.FindGameObjectWithTag(parentTag).transform;
 		if(string.IsNullOrEmpty(poolName))
 		{
-			GameObject obj = (GameObject)GameObject.Instantiate(prefab);
+			GameObject instance = GameObject.Instantiate(prefab);
 			if(parent != null)
 			{
-				DCUtility.setToChild(obj, parent.gameObject, true);
+				DCUtility.setToChild(instance, parent.gameObject, true);
 			}
-			return obj.transform;
+			return instance.transform;
 		}
 		return GetPool(poolName).Spawn(prefab, parent);
 	}
@@ -33,12 +33,12 @@ public static class PoolManagerUtility
 	{
 		if(string.IsNullOrEmpty(poolName))
 		{
-			GameObject obj = (GameObject)GameObject.Instantiate(prefab, pos, rot);
+			GameObject instance = GameObject.Instantiate(prefab, pos, rot);
 			if(parent != null)
 			{
-				obj.transform.SetParent(parent, true);
+				instance.transform.SetParent(parent, true);
 			}
-			return obj.transform;
+			return instance.transform;
 		}
 		return GetPool(poolName).Spawn(prefab, pos, rot, parent);
 	}
