@@ -80,8 +80,7 @@ namespace UnityEngine
 					if (m_Stack.Count == 0) { Stop(); return; }
 					continue;
 				}
-				object cur = top.Current;
-				switch (cur)
+				switch (top.Current)
 				{
 					case null: return;
 					case WaitForSeconds w: m_ResumeTime = Time.s_Time + w.m_Seconds; return;
