@@ -84,14 +84,14 @@ public class RegistryAndUIKitTests : GameTest
             new GameObject("PrefabProvider").AddComponent<PrefabProvider>().preparedPrefab = new[] { badge };
         });
 
-        GameObject b = PrefabProvider.Instance.InstancePrefab("Badge", new Vector3(10f, 0f, 0f), Quaternion.identity, null, "UIAnchor");
-        GameObject t = GameObjectProvider.Instance.InstanceResource("ui/Toast", "hello", "UIAnchor");
+        GameObject badgeInstance = PrefabProvider.Instance.InstancePrefab("Badge", new Vector3(10f, 0f, 0f), Quaternion.identity, null, "UIAnchor");
+        GameObject toastInstance = GameObjectProvider.Instance.InstanceResource("ui/Toast", "hello", "UIAnchor");
 
-        Assert.Equal("Badge(Clone)", b.name);
-        Assert.Same(anchor.transform, b.transform.parent);
-        Assert.Equal(new Vector3(110f, 50f, 0f), b.transform.position);
-        Assert.Same(anchor.transform, t.transform.parent);
-        Assert.True(t.activeSelf);
+        Assert.Equal("Badge(Clone)", badgeInstance.name);
+        Assert.Same(anchor.transform, badgeInstance.transform.parent);
+        Assert.Equal(new Vector3(110f, 50f, 0f), badgeInstance.transform.position);
+        Assert.Same(anchor.transform, toastInstance.transform.parent);
+        Assert.True(toastInstance.activeSelf);
         Assert.Null(PrefabProvider.Instance.InstancePrefab("Unknown", null, "UIAnchor"));
 
         // Filled again with the same prefab, by object or by Resources path, a point keeps its clone.
