@@ -34,8 +34,8 @@ namespace UnityEngine
 		{
 			m_Owner = owner;
 			Root = routine;
-			string n = routine?.GetType().Name ?? string.Empty;
-			MethodName = n.StartsWith("<") && n.IndexOf('>') > 0 ? n.Substring(1, n.IndexOf('>') - 1) : n;
+			string typeName = routine?.GetType().Name ?? string.Empty;
+			MethodName = typeName.StartsWith("<") && typeName.IndexOf('>') > 0 ? typeName.Substring(1, typeName.IndexOf('>') - 1) : typeName;
 			if (routine != null) m_Stack.Push(routine);
 			else m_Done = true;
 		}

@@ -70,13 +70,13 @@ namespace UnityEngine
 		{
 			this.url = url;
 			var uri = new UriBuilder(url);
-			if (Hosts.TryGetValue(uri.Host, out string to))
+			if (Hosts.TryGetValue(uri.Host, out string address))
 			{
-				string[] hp = to.Split(':');
+				string[] hostAndPort = address.Split(':');
 				// The loopback server that stands in for the host speaks plain HTTP.
 				uri.Scheme = "http";
-				uri.Host = hp[0];
-				if (hp.Length > 1) uri.Port = int.Parse(hp[1]);
+				uri.Host = hostAndPort[0];
+				if (hostAndPort.Length > 1) uri.Port = int.Parse(hostAndPort[1]);
 			}
 			m_Task = Fetch(uri.Uri);
 		}

@@ -284,17 +284,17 @@ namespace UnityEngine
 			Type type = v.GetType();
 			if (v is Array a)
 			{
-				Array na = Array.CreateInstance(type.GetElementType(), a.Length);
-				map[v] = na;
-				for (int i = 0; i < a.Length; i++) na.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
-				return na;
+				Array arrayCopy = Array.CreateInstance(type.GetElementType(), a.Length);
+				map[v] = arrayCopy;
+				for (int i = 0; i < a.Length; i++) arrayCopy.SetValue(CopyValue(a.GetValue(i), map, depth + 1), i);
+				return arrayCopy;
 			}
 			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 			{
-				var nl = (IList)Activator.CreateInstance(type);
-				map[v] = nl;
-				foreach (object e in (IList)v) nl.Add(CopyValue(e, map, depth + 1));
-				return nl;
+				var listCopy = (IList)Activator.CreateInstance(type);
+				map[v] = listCopy;
+				foreach (object e in (IList)v) listCopy.Add(CopyValue(e, map, depth + 1));
+				return listCopy;
 			}
 			if (type.IsValueType || type.GetCustomAttribute<SerializableAttribute>() == null) return v;
 			object copy = RuntimeHelpers.GetUninitializedObject(type);
